@@ -1,0 +1,8 @@
+using ElveBex.Classes.FileWriters;
+
+namespace ElveBex.Classes.Daten
+{
+  public class DisassembledDatenFileWriterResult : TextFileWriterResult
+  {
+  }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Text;
+
+namespace ElveBex.Classes.Daten.Fields.Helpers {
+    public struct OperationArrayCollection {
+        public static byte[][] ToValue(byte[] bytes, ref int offset) {
+            return ToValue(bytes, false, ref offset);
+        }
+
+        /// <summary>
+        /// Each element carries its own one-byte length prefix, read by OperationArray.
+        /// </summary>
+        public static byte[][] ToValue(byte[] bytes, bool single, ref int offset) {
+            var length = single ? bytes[offset++] : Word.ToValue(bytes, ref offset);
+            var result = new byte[length][];
+            for (var i = 0; i < length; i++) {
+                result[i] = OperationArray.ToValue(bytes, ref offset);
+            }
+            return result;
+        }
+        public static byte[][] ToValue(string data) {
+            if (data.Length >= 2 && (data[0] == '{' || data[0] == '(') && (data[data.Length - 1] == '}' || data[data.Length - 1] == ')')) {
+                var items = data.Substring(1, data.Length - 2).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+
+                var result = new byte[items.Length][];
+                for (var i = 0; i < result.Length; i++) {
+                    result[i] = OperationArray.ToValue(items[i]);
+                }
+                return result;
+            }
+            throw new Exception($"\"{data}\" is not a valid operation array collection.");
+        }
+
+        public static string ToString(byte[][] values) {
+            var sb = new StringBuilder();
+            for (var i = 0; i < values.Length; i++) {
+                if (i > 0) {
+                    sb.Append(",");
+                }
+                sb.Append(OperationArray.ToString(values[i]));
+            }
+            return sb.ToString();
+        }
+
+        public static byte[] ToBytes(byte[][] values) {
+            return ToBytes(values, false);
+        }
+
+        public static byte[] ToBytes(byte[][] values, bool single) {
+            var bytesList = new byte[values.Length + 1][];
+            bytesList[0] = single ? new[] { (byte)values.Length } : BitConverter.GetBytes((ushort)values.Length);
+            for (var i = 0; i < values.Length; i++) {
+                bytesList[i + 1] = OperationArray.ToBytes(values[i]);
+            }
+            return DatenByte.Merge(bytesList);
+        }
+    }
+}

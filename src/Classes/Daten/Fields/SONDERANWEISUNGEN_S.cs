@@ -1,0 +1,44 @@
+using ElveBex.Classes.Daten.Fields.Helpers;
+
+namespace ElveBex.Classes.Daten.Fields
+{
+    //SONDERANWEISUNGEN
+    //--------------------------------------
+    //Bereich1: [Länge]String
+    //--------------------------------------
+    public class SONDERANWEISUNGEN_S : DatenField
+    {
+        /// <summary>
+        /// The record holds a single string.
+        /// </summary>
+        public override string IdName => "SONDERANWEISUNGEN";
+        public string Bereich1 { get; }
+
+        public SONDERANWEISUNGEN_S(ushort id, byte[] bytes) : base(id)
+        {
+            // Offset 3 skips the leading byte and the two identifier bytes.
+            var index = 3;
+            Bereich1 = String.ToValue(bytes, ref index);
+        }
+
+        public SONDERANWEISUNGEN_S(ushort id, string[] data) : base(id)
+        {
+            var index = 0;
+            // Only the first token is read, so a value containing spaces would be cut off here.
+            Bereich1 = String.ToValue(data[index]);
+        }
+
+        public override string ToString()
+        {
+            return $"{IdName} : {String.ToString(Bereich1)}";
+        }
+
+        public override byte[] ToBytes()
+        {
+            return DatenByte.MergeWithParity(
+                Word.ToBytes(Id),
+                String.ToBytes(Bereich1)
+            );
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using ElveBex.Classes.Daten.Fields.Helpers;
+
+namespace ElveBex.Classes.Daten.Fields
+{
+    /// <summary>
+    /// Entry holding one string name. Bytes are read from offset 3, and ToBytes writes the id word
+    /// before the string.
+    /// </summary>
+    public class ZST_S : DatenField
+    {
+        public override string IdName
+        {
+            get { return "ZST"; }
+        }
+
+        public string ZstName { get; }
+
+        /// <summary>
+        /// Values start at offset 3, after the header bytes.
+        /// </summary>
+        public ZST_S(ushort id, byte[] bytes) : base(id)
+        {
+            var index = 3;
+            ZstName = String.ToValue(bytes, ref index);
+        }
+
+        /// <summary>
+        /// Only the first text part is used.
+        /// </summary>
+        public ZST_S(ushort id, string[] data) : base(id)
+        {
+            var index = 0;
+            ZstName = String.ToValue(data[index]);
+        }
+
+        public override string ToString()
+        {
+            return IdName + " : " + String.ToString(ZstName);
+        }
+
+        public override byte[] ToBytes()
+        {
+            return DatenByte.MergeWithParity(
+                Word.ToBytes(Id),
+                String.ToBytes(ZstName)
+            );
+        }
+    }
+}

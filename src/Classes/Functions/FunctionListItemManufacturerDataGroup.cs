@@ -1,0 +1,12 @@
+using System;
+
+namespace ElveBex.Classes.Functions
+{
+    /// <summary>
+    /// Manufacturer data region; it is kept as a group item in the list.
+    /// </summary>
+    public class FunctionListItemManufacturerDataGroup : FunctionListItemGroup
+    {
+        public FunctionListItemManufacturerDataGroup(UInt32[] block, UInt32 address, UInt16 length, String keyword, String translation) : base(block, address, length, keyword, translation) { }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ElveBex.Classes
+{
+    public enum NumeralSystems
+    {
+        /// <summary>Hexadecimal</summary>
+        Hexadecimal,
+        /// <summary>Decimal</summary>
+        Decimal,
+        /// <summary>Binary</summary>
+        Binary
+    }
+}

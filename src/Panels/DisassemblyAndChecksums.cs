@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.ChassisConfiguration;
-using ElveBex.Classes.Custom;
 using ElveBex.Classes.Daten;
 using ElveBex.Classes.Keywords;
 using ElveBex.Classes.Nfs;

@@ -318,7 +318,7 @@ namespace ElveBex.Classes.BackgroundWorkers {
                     break;
                 case LogLevels.Messages:
                     if (((severity == LogSeverity.Error) 
-                                || ((severity == LogSeverity.Information) || (severity == LogSeverity.Warning)))) {
+                                || ((severity == LogSeverity.Info) || (severity == LogSeverity.Warning)))) {
                         Log.AppendLine(description, severity, path, pathType);
                     }
                     break;

@@ -25,7 +25,7 @@ namespace ElveBex.Classes.Daten
     /// Output is a length byte, the payload and an XOR parity byte; the length byte holds total
     /// minus 4, e.g. 3 payload bytes give 5 bytes with 1 in front.
     /// </summary>
-    public static Byte[] MergeWithParity(byte[][] bytesCollection)
+    public static Byte[] MergeWithParity(params byte[][] bytesCollection)
     {
       var size = 2;
 
@@ -60,7 +60,7 @@ namespace ElveBex.Classes.Daten
     /// <summary>
     /// Concatenates the arrays in order with no length or parity bytes.
     /// </summary>
-    public static Byte[] Merge(byte[][] bytesCollection)
+    public static Byte[] Merge(params byte[][] bytesCollection)
     {
       var size = 0;
 

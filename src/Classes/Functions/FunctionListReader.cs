@@ -17,6 +17,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Byte = System.Byte;
+using String = System.String;
 
 namespace ElveBex.Classes.Functions
 {

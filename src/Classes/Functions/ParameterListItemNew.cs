@@ -60,7 +60,7 @@ namespace ElveBex.Classes.Functions
         /// </summary>
         public override void UpdateForeColor()
         {
-            this.SetForeColor(IsValid ? Constants.FUNCTIONPARAMETER_NEW : Constants.FUNCTIONPARAMETER_INVALID);
+            this.SetForeColor(IsValid ? Constants.FunctionParameterNewFswPsw : Constants.FunctionParameterInvalid);
         }
 
         // Extensions of tree node item

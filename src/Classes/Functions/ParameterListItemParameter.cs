@@ -1,9 +1,6 @@
 using System;
-using ElveBex.Classes.Datenwerte;
 using ElveBex.Classes.Functions.Helpers;
 using ElveBex.Classes.Keywords;
-using ElveBex.Classes.ObjectReferences;
-using ElveBex.Classes.Sgbd;
 using ElveBex.Classes.StringWriters.Helpers;
 
 namespace ElveBex.Classes.Functions {

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.Daten;
 using ElveBex.Classes.Daten.Definitions;
 using ElveBex.Classes.Daten.Fields;

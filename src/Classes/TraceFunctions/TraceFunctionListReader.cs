@@ -132,7 +132,7 @@ namespace ElveBex.Classes.TraceFunctions
       NettodataList nettodataList = (NettodataList)argument.NettodataList?.Clone();
 
       TraceFunctionList traceFunctionList = new TraceFunctionList(functionList.ChassisName, functionList.ModuleName, functionList.ModuleCodingIndex, functionList.PropertyArrayList,
-        functionList.MemoryStructure != default(MemoryStructure), nettodataList != null, argument.FilePath);
+        functionList.MemoryStructure != default(FunctionList.MemoryStructures), nettodataList != null, argument.FilePath);
       // Holds group headers seen since the last function. They are added only once a function
       // inside them follows.
       List<TraceFunctionListItem> lastGroups = new List<TraceFunctionListItem>();

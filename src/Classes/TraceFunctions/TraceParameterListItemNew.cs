@@ -50,7 +50,7 @@ namespace ElveBex.Classes.TraceFunctions
         {
             // The colour is picked each time it is requested, so it follows the current Data
             // without an explicit refresh.
-            return !IsValid ? Constants.FUNCTIONPARAMETER_INVALID : Constants.FUNCTIONPARAMETER_NEWCUSTOM;
+            return !IsValid ? Constants.FunctionParameterInvalid : Constants.FunctionParameterNewNettodata;
         }
         #endregion
 

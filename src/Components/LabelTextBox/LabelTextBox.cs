@@ -5,7 +5,7 @@ using ElveBex.Components.Custom;
 
 namespace ElveBex.Components.LabelTextBox
 {
-	public partial class LabelTextBox : UserControl
+	public partial class LabelTextBox : Custom.UserControl
 	{
 		public LabelTextBox()
 		{

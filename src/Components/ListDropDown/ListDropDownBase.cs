@@ -8,7 +8,7 @@ using ElveBex.Components.AutoCompleteListDropDown;
 
 namespace ElveBex.Components.ListDropDown
 {
-    public abstract partial class ListDropDownBase : UserControl, IAllowShortcutKey
+    public abstract partial class ListDropDownBase : Custom.UserControl, IAllowShortcutKey
     {
         /// <summary>
         /// Becomes true only after a successful read and is cleared by Clear and BeginRead, so it

@@ -563,7 +563,7 @@ public abstract class PathTextBoxBase : UserControl, IAllowShortcutKey
             var fileNames = (string[]?) e.Data.GetData(DataFormats.FileDrop, false);
 
             // Exactly one non-empty entry is accepted, so dropping several files is rejected.
-            if (fileNames is [_] && !string.IsNullOrEmpty(fileNames[0]))
+            if (fileNames is { Length: 1 } && !string.IsNullOrEmpty(fileNames[0]))
             {
                 return fileNames[0];
             }

@@ -167,7 +167,7 @@ namespace ElveBex.Classes.Daten.Definitions
 		{
 			var index = IndexOf(idName);
 
-			return Count > index + 1 ? (DATANAMES)this[index + 2] : null;
+			return Count > index + 2 ? (DATANAMES)this[index + 2] : null;
 		}
 	}
 }

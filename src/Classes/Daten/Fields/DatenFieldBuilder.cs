@@ -56,7 +56,7 @@ namespace ElveBex.Classes.Daten.Fields
 
             // Text after "//" is a generated comment and is dropped. The rest is split on blanks,
             // with empty entries removed, and passed to the (ushort, string[]) constructor.
-            var data = split[1].Split(new string[] { "//" }, 2)[0].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var data = split[1].Split(new string[] { "//" }, 2, StringSplitOptions.None)[0].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             return (DatenField)Activator.CreateInstance(type, new object[] { idName.Id, data });
         }
     }

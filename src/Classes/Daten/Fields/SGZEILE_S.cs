@@ -3,8 +3,8 @@ using ElveBex.Classes.Daten.Fields.Helpers;
 namespace ElveBex.Classes.Daten.Fields
 {
     /// <summary>
-    /// Entry holding one string name. Unlike the other entries here, ToBytes writes no id word,
-    /// only the string and parity.
+    /// Entry holding one string name. ToBytes writes the id word, then the string, then parity
+    /// through MergeWithParity.
     /// </summary>
     public class SGZEILE_S : DatenField
     {
@@ -16,7 +16,7 @@ namespace ElveBex.Classes.Daten.Fields
         public string SgName { get; }
 
         /// <summary>
-        /// Reading starts at offset 3, though ToBytes writes no id word before the string.
+        /// Values start at offset 3, after the header bytes.
         /// </summary>
         public SGZEILE_S(ushort id, byte[] bytes) : base(id)
         {
@@ -35,12 +35,10 @@ namespace ElveBex.Classes.Daten.Fields
             return IdName + " : " + String.ToString(SgName);
         }
 
-        /// <summary>
-        /// The output holds only the string and parity, with no id word.
-        /// </summary>
         public override byte[] ToBytes()
         {
             return DatenByte.MergeWithParity(
+                Word.ToBytes(Id),
                 String.ToBytes(SgName)
             );
         }

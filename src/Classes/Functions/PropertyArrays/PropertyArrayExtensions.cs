@@ -15,7 +15,7 @@ namespace ElveBex.Classes.Functions.PropertyArrays {
         /// -1 when the entry is not a single byte with a single mask, is not in the "base[digits]"
         /// form, or names no known array type.
         /// </summary>
-        public static int Add(this PropertyArrayList propertyArrays, string keyword, uint block, uint address, byte[] mask, int length) {
+        public static int Add(this PropertyArrayList propertyArrays, string keyword, uint[] block, uint address, byte[] mask, int length) {
             int index;
             if (length != 1 || mask.Length != 1) return -1;
             if (keyword[keyword.Length - 1] != ']') return -1;

@@ -9,7 +9,7 @@ namespace ElveBex.Classes.Functions.PropertyArrays {
     /// Holds the member bytes of one array. Subclasses fix the byte count in Length, and the class
     /// name must match the keyword base.
     /// </summary>
-    public abstract class PropertyArrayListItem : List<PropertyArrayListItemAddress> {
+    public abstract partial class PropertyArrayListItem : List<PropertyArrayListItemAddress> {
 
         /// <summary>
         /// item length in bytes

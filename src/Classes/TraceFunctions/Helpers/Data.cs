@@ -54,7 +54,7 @@ namespace ElveBex.Classes.TraceFunctions.Helpers
 					string[] source = parts;
 
 					//	Support only of bytes as HEX values combined in a single string without space separator
-					if (parts.Length != length && numeralSystem == NumeralSystems.Hex && source.Length == 1 && value.Length == length * 2)
+					if (parts.Length != length && numeralSystem == NumeralSystems.Hexadecimal && source.Length == 1 && value.Length == length * 2)
 					{
 						// Example: length 3 and "0A1B2C" become "0A", "1B", "2C".
 						parts = new string[length];

@@ -1,0 +1,437 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ElveBex.Classes;
+using ElveBex.Classes.ApplicationSettings;
+using ElveBex.Classes.BackgroundWorkers;
+using ElveBex.Classes.RecentFiles;
+using ElveBex.Classes.Translations;
+using ElveBex.Components.Header;
+using ElveBex.Panels;
+
+namespace ElveBex.Forms
+{
+    /// <summary>
+    /// The main window: a header with the product and a busy bar, the panels on tabs and the log
+    /// below them. It loads the settings into the panels, hands a setting that one panel changes to
+    /// the others, and saves them all on close.
+    /// </summary>
+    public class Main : FormBase
+    {
+        /// <summary>
+        /// Set by /smalldisplay: the log shows fewer rows.
+        /// </summary>
+        public static bool SmallLog { get; set; }
+
+        private readonly ApplicationSettings _settings = new ApplicationSettings();
+        private readonly Dictionary<string, RecentFilesList> _recentFilesLists = new Dictionary<string, RecentFilesList>();
+
+        /// <summary>
+        /// The worker that all panels' workers hang under; it drives the busy bar.
+        /// </summary>
+        private readonly BackgroundWorkerBase _backgroundWorker = new BackgroundWorkerBase();
+        private readonly TranslationFileReaderComponent _translationFileReaderComponent = new TranslationFileReaderComponent();
+
+        private HeaderLabel headerLabel;
+        private HeaderBusyBar headerBusyBar;
+        private HeaderTabControl headerTabControl;
+        private TabPage optionsTabPage;
+        private Options options;
+        private Components.Log.Log log;
+
+        public Main()
+        {
+            InitializeComponent();
+            Init();
+        }
+
+        private IEnumerable<PanelBase> Panels => new PanelBase[] { options };
+
+        private PanelBase SelectedPanel => headerTabControl.SelectedTab?.Controls.OfType<PanelBase>().FirstOrDefault();
+
+        private void Init()
+        {
+            Busy.BusyEvent += Busy_BusyEvent;
+            _backgroundWorker.BackgroundWorkerStarted += BackgroundWorker_BackgroundWorkerStarted;
+            _backgroundWorker.BackgroundWorkerStopped += BackgroundWorker_BackgroundWorkerStopped;
+
+            _backgroundWorker.AddChild(_translationFileReaderComponent);
+            _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
+
+            options.InitParentBackgroundWorker(_backgroundWorker);
+
+            foreach (var panel in Panels)
+                panel.SettingUpdated += Panel_SettingUpdated;
+
+            AddSettings();
+            _settings.Load();
+            LoadSettings();
+        }
+
+        #region Settings
+
+        private void AddSettings()
+        {
+            var customTextFileViewerPath = ConfigurationManager.AppSettings[Constants.CustomTextFileViewerPath] ?? string.Empty;
+
+            AddSetting(Constants.Version, Constants.DefaultVersion);
+            AddSetting(Constants.WindowPositionX, Constants.DefaultWindowPositionX);
+            AddSetting(Constants.WindowPositionY, Constants.DefaultWindowPositionY);
+            AddSetting(Constants.WindowMaximized, Constants.DefaultWindowMaximized);
+            AddSetting(Constants.ModulesAndTracesWidth, Constants.DefaultModulesAndTracesWidth);
+            AddSetting(Constants.ModulesAndTracesHeight, Constants.DefaultModulesAndTracesHeight);
+            AddSetting(Constants.CheckForNewerVersion, Constants.DefaultCheckForNewerVersion);
+            AddSetting(Constants.LastCheckedVersion, Constants.DefaultLastCheckedVersion);
+            AddSetting(Constants.LastCheckedTranslations, Constants.DefaultLastCheckedTranslations);
+            AddSetting(Constants.LastCheckForNewerVersion, Constants.DefaultLastCheckForNewerVersion);
+            AddSetting(Constants.FindLast, Constants.DefaultFindLast);
+            // The recent lists are built with this length, so it comes before them.
+            AddSetting(Constants.MostRecentlyUsed, Constants.DefaultMostRecentlyUsed);
+            AddSetting(Constants.ZendavoExpertDatenFolderPath, Constants.DefaultZendavoExpertDatenFolderPath);
+            AddSetting(Constants.ZendavoExpertDatenFolderPathMostRecentlyUsed, Constants.DefaultZendavoExpertDatenFolderPathMostRecentlyUsed);
+            AddSetting(Constants.NfsDataFolderPath, Constants.DefaultNfsDataFolderPath);
+            AddSetting(Constants.TraceFile1Path, Constants.DefaultTraceFile1Path);
+            AddSetting(Constants.TraceFile1PathMostRecentlyUsed, Constants.DefaultTraceFile1PathMostRecentlyUsed);
+            AddSetting(Constants.DatenFilePath, Constants.DefaultDatenFilePath);
+            AddSetting(Constants.DatenFilePathMostRecentlyUsed, Constants.DefaultDatenFilePathMostRecentlyUsed);
+            AddSetting(Constants.DisassembledDatenFilePath, Constants.DefaultDisassembledDatenFilePath);
+            AddSetting(Constants.DisassembledDatenFilePathMostRecentlyUsed, Constants.DefaultDisassembledDatenFilePathMostRecentlyUsed);
+            AddSetting(Constants.ZstChecksumFilePath, Constants.DefaultZstChecksumFilePath);
+            AddSetting(Constants.ZstChecksumFilePathMostRecentlyUsed, Constants.DefaultZstChecksumFilePathMostRecentlyUsed);
+            AddSetting(Constants.NfsChecksumFilePath, Constants.DefaultNfsChecksumFilePath);
+            AddSetting(Constants.NfsChecksumFilePathMostRecentlyUsed, Constants.DefaultNfsChecksumFilePathMostRecentlyUsed);
+            AddSetting(Constants.TextExportFolderPath, Constants.DefaultTextExportFolderPath);
+            AddSetting(Constants.RememberLastChassis, Constants.DefaultRememberLastChassis);
+            AddSetting(Constants.LastChassis, Constants.DefaultLastChassis);
+            AddSetting(Constants.AutoDetectChassisModule, Constants.DefaultAutodetectChassisAndModule);
+            AddSetting(Constants.ColorizeGroups, Constants.DefaultColorizeGroups);
+            AddSetting(Constants.StrictFswPswTraceFileReading, Constants.DefaultStrictFswPswTraceFileReading);
+            AddSetting(Constants.StrictNettodataTraceFileReading, Constants.DefaultStrictNettodataTraceFileReading);
+            AddSetting(Constants.ModuleFunctionsExportTranslations, Constants.DefaultModuleFunctionsExportTranslations);
+            AddSetting(Constants.ModuleFunctionsExportEcuData, Constants.DefaultModuleFunctionsExportEcuData);
+            AddSetting(Constants.ModuleFunctionsExportOrderOptions, Constants.DefaultModuleFunctionsExportOrderOptions);
+            AddSetting(Constants.TraceFunctionsExportTranslations, Constants.DefaultTraceFunctionsExportTranslations);
+            AddSetting(Constants.TraceFunctionsExportEcuData, Constants.DefaultTraceFunctionsExportEcuData);
+            AddSetting(Constants.TraceFunctionsExportOrderOptions, Constants.DefaultTraceFunctionsExportOrderOptions);
+            AddSetting(Constants.DifferenceFunctionsExportTranslations, Constants.DefaultDifferenceFunctionsExportTranslations);
+            AddSetting(Constants.DifferenceFunctionsExportEcuData, Constants.DefaultDifferenceFunctionsExportEcuData);
+            AddSetting(Constants.DifferenceFunctionsExportOrderOptions, Constants.DefaultDifferenceFunctionsExportOrderOptions);
+            AddSetting(Constants.FswPswTraceFunctionsQuickExport, Constants.DefaultFswPswTraceFunctionsQuickExport);
+            AddSetting(Constants.NettodataTraceFunctionsQuickExport, Constants.DefaultNettodataTraceFunctionsQuickExport);
+            AddSetting(Constants.LoadOrderOptions, Constants.DefaultLoadOrderOptions);
+            AddSetting(Constants.HideFswPswNettodataTrace2, Constants.DefaultHideFswPswNettodataTrace2);
+            AddSetting(Constants.EmptyManipulationFileOnExit, Constants.DefaultEmptyManipulationFileOnExit);
+            AddSetting(Constants.RepeatWithoutConfirmation, Constants.DefaultRepeatWithoutConfirmation);
+            AddSetting(Constants.NumeralSystem, Constants.DefaultNumeralSystem);
+            // The text file viewer may also be named in ElveBex.exe.config.
+            AddSetting(Constants.CustomTextFileViewerPath, customTextFileViewerPath);
+            AddSetting(Constants.CustomTextFileViewerArguments, ConfigurationManager.AppSettings[Constants.CustomTextFileViewerArguments] ??
+                (customTextFileViewerPath == string.Empty ? Constants.DefaultCustomTextFileViewerArguments1 : Constants.DefaultCustomTextFileViewerArguments));
+            AddSetting(Constants.FindKeywordLast, Constants.DefaultFindKeywordLast);
+            AddSetting(Constants.FindKeywordMatch, Constants.DefaultFindKeywordMatch);
+            AddSetting(Constants.FindKeywordLookInGroups, Constants.DefaultFindKeywordLookInGroups);
+            AddSetting(Constants.FindKeywordLookInFunctions, Constants.DefaultFindKeywordLookInFunctions);
+            AddSetting(Constants.FindKeywordLookInParameters, Constants.DefaultFindKeywordLookInParameters);
+            AddSetting(Constants.FindKeywordLookInTranslations, Constants.DefaultFindKeywordLookInTranslations);
+            AddSetting(Constants.FindDataLast, Constants.DefaultFindDataLast);
+            AddSetting(Constants.FindDataMatch, Constants.DefaultFindDataMatch);
+            AddSetting(Constants.FindAddressLast, Constants.DefaultFindAddressLast);
+            AddSetting(Constants.FindAddressMatch, Constants.DefaultFindAddressMatch);
+            AddSetting(Constants.FindOrderOptionLast, Constants.DefaultFindOrderOptionLast);
+            AddSetting(Constants.FindOrderOptionMatch, Constants.DefaultFindOrderOptionMatch);
+        }
+
+        private void AddSetting(string name, object defaultValue)
+        {
+            _settings.AddValue(name, defaultValue, true);
+        }
+
+        /// <summary>
+        /// Each panel property named like a setting gets its value: a recent list is built from its
+        /// lines, an enumeration from its name.
+        /// </summary>
+        private void LoadSettings()
+        {
+            foreach (var setting in _settings)
+                foreach (var panel in Panels)
+                    SetPanelProperty(panel, setting.Name, GetPanelValue(setting.Name, panel.GetType().GetProperty(setting.Name)?.PropertyType));
+
+            Components.Log.Log.CustomTextFileViewerPath = _settings.GetValueString(Constants.CustomTextFileViewerPath);
+            Components.Log.Log.CustomTextFileViewerArguments = _settings.GetValueString(Constants.CustomTextFileViewerArguments);
+
+            // Loading a value that the check box already shows raises no change, so the warnings
+            // are given here.
+            options.StrictFswPswTraceFileReadingWarning(_settings.GetValueBoolean(Constants.StrictFswPswTraceFileReading));
+            options.StrictNettodataTraceFileReadingWarning(_settings.GetValueBoolean(Constants.StrictNettodataTraceFileReading));
+
+            var x = _settings.GetValueInteger(Constants.WindowPositionX);
+            var y = _settings.GetValueInteger(Constants.WindowPositionY);
+            if (x != 0 || y != 0)
+            {
+                StartPosition = FormStartPosition.Manual;
+                Location = new Point(x, y);
+            }
+
+            if (_settings.GetValueBoolean(Constants.WindowMaximized))
+                WindowState = FormWindowState.Maximized;
+        }
+
+        private object GetPanelValue(string name, Type type)
+        {
+            if (type == null)
+                return null;
+
+            if (type == typeof(RecentFilesList))
+            {
+                if (!_recentFilesLists.TryGetValue(name, out var recentFilesList))
+                {
+                    recentFilesList = new RecentFilesList(_settings.GetValueString(name),
+                        Math.Max(0, Math.Min(Constants.MaximumMostRecentlyUsed, _settings.GetValueInteger(Constants.MostRecentlyUsed))));
+                    _recentFilesLists.Add(name, recentFilesList);
+                }
+
+                return recentFilesList;
+            }
+
+            if (type.IsEnum)
+                return Enum.ToObject(type, _settings.GetValueEnum(name, type));
+
+            return _settings.Single(setting => setting.Name == name).Value;
+        }
+
+        private static void SetPanelProperty(PanelBase panel, string name, object value)
+        {
+            var property = panel.GetType().GetProperty(name);
+
+            if (property != null && property.CanWrite && value != null && property.PropertyType.IsInstanceOfType(value))
+                property.SetValue(panel, value);
+        }
+
+        /// <summary>
+        /// The setting's value is taken from the first panel that has it.
+        /// </summary>
+        private void SaveSettings()
+        {
+            foreach (var setting in _settings)
+            {
+                var panel = Panels.FirstOrDefault(item => item.GetType().GetProperty(setting.Name)?.CanRead == true);
+                if (panel == null)
+                    continue;
+
+                var value = panel.GetType().GetProperty(setting.Name).GetValue(panel);
+                _settings.SetValue(setting.Name, value is RecentFilesList || value is Enum ? value.ToString() : value);
+            }
+
+            _settings.SetValue(Constants.Version, AssemblyInfo.Version.ToString());
+            _settings.SetValue(Constants.WindowMaximized, WindowState == FormWindowState.Maximized);
+            var bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            _settings.SetValue(Constants.WindowPositionX, bounds.X);
+            _settings.SetValue(Constants.WindowPositionY, bounds.Y);
+
+            _settings.Save();
+        }
+
+        /// <summary>
+        /// Stores the setting that a panel changed and hands it to the other panels.
+        /// </summary>
+        private void Panel_SettingUpdated(object sender, SettingUpdatedEventArgs e)
+        {
+            _settings.SetValue(e.Name, e.Value);
+
+            foreach (var panel in Panels.Where(panel => panel != sender))
+                SetPanelProperty(panel, e.Name, e.Value);
+
+            if (e.Name == Constants.CustomTextFileViewerPath)
+                Components.Log.Log.CustomTextFileViewerPath = (string)e.Value;
+            else if (e.Name == Constants.CustomTextFileViewerArguments)
+                Components.Log.Log.CustomTextFileViewerArguments = (string)e.Value;
+        }
+
+        #endregion
+
+        #region Start and close
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+
+            if (File.Exists(new TranslationFileReaderArgument().FilePath))
+                _translationFileReaderComponent.Read();
+
+            foreach (var panel in Panels)
+                panel.Initialized();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+
+            SelectedPanel?.HandleFocus();
+
+            foreach (var panel in Panels)
+                panel.InitializedAndReady();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+
+            if (!e.Cancel)
+                SaveSettings();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Busy.BusyEvent -= Busy_BusyEvent;
+            _backgroundWorker.Cancel();
+
+            base.OnFormClosed(e);
+        }
+
+        private void TranslationFileReaderComponent_BackgroundWorkerPreCompleted(object sender, BackgroundWorkerCompletedEventArgs e)
+        {
+            var translationList = (e.Result as TranslationFileReaderResult)?.TranslationList;
+
+            foreach (var panel in Panels)
+                panel.TranslationList = translationList;
+        }
+
+        #endregion
+
+        #region Header, tabs and keys
+
+        private void BackgroundWorker_BackgroundWorkerStarted(object sender, BackgroundWorkerStartedEventArgs e)
+        {
+            Busy.Start();
+        }
+
+        private void BackgroundWorker_BackgroundWorkerStopped(object sender, BackgroundWorkerStoppedEventArgs e)
+        {
+            if (!_backgroundWorker.IsChildRunning)
+                Busy.Stop();
+        }
+
+        private void Busy_BusyEvent(object obj, Busy.BusyEventArgs e)
+        {
+            if (e.Busy)
+                headerBusyBar.Start();
+            else
+                headerBusyBar.Stop();
+        }
+
+        private void HeaderLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                Process.Start(Constants.ApplicationWebsiteUrl)?.Dispose();
+            }
+            catch
+            {
+                // ignored
+            }
+        }
+
+        private void HeaderTabControl_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SelectedPanel?.HandleFocus();
+        }
+
+        /// <summary>
+        /// Key presses go to the panel on the selected tab, with the focused control as sender.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+
+            Control focused = this;
+            while (focused is ContainerControl container && container.ActiveControl != null)
+                focused = container.ActiveControl;
+
+            SelectedPanel?.ShortcutKey(focused, e);
+        }
+
+        #endregion
+
+        private void InitializeComponent()
+        {
+            headerLabel = new HeaderLabel();
+            headerBusyBar = new HeaderBusyBar();
+            headerTabControl = new HeaderTabControl();
+            optionsTabPage = new TabPage();
+            options = new Options();
+            log = new Components.Log.Log();
+            headerTabControl.SuspendLayout();
+            SuspendLayout();
+            //
+            // headerLabel
+            //
+            headerLabel.Dock = DockStyle.Top;
+            headerLabel.Height = 20;
+            headerLabel.Name = "headerLabel";
+            headerLabel.Padding = new Padding(4, 0, 0, 0);
+            headerLabel.Text = AssemblyInfo.Product + " " + AssemblyInfo.Version.ToString(3) + Constants.Beta;
+            headerLabel.TextAlign = ContentAlignment.MiddleLeft;
+            headerLabel.LinkClicked += HeaderLabel_LinkClicked;
+            //
+            // headerBusyBar
+            //
+            headerBusyBar.Dock = DockStyle.Top;
+            headerBusyBar.Height = 4;
+            headerBusyBar.Name = "headerBusyBar";
+            //
+            // options
+            //
+            options.Dock = DockStyle.Fill;
+            options.Name = "options";
+            //
+            // optionsTabPage
+            //
+            optionsTabPage.Controls.Add(options);
+            optionsTabPage.Name = "optionsTabPage";
+            optionsTabPage.Padding = new Padding(3);
+            optionsTabPage.Text = "Options";
+            optionsTabPage.UseVisualStyleBackColor = true;
+            //
+            // headerTabControl
+            //
+            headerTabControl.Controls.Add(optionsTabPage);
+            headerTabControl.Dock = DockStyle.Fill;
+            headerTabControl.Name = "headerTabControl";
+            headerTabControl.SelectedIndexChanged += HeaderTabControl_SelectedIndexChanged;
+            //
+            // log
+            //
+            log.Dock = DockStyle.Bottom;
+            log.Name = "log";
+            log.SetRows(SmallLog ? Constants.LogRowsSmallDisplay : Constants.LogRows);
+            //
+            // Main
+            //
+            AutoScaleMode = AutoScaleMode.None;
+            Font = DialogFormBase.MessageBoxFont;
+            Controls.Add(headerTabControl);
+            Controls.Add(log);
+            Controls.Add(headerBusyBar);
+            Controls.Add(headerLabel);
+            FormBorderStyle = FormBorderStyle.Sizable;
+            KeyPreview = true;
+            MaximizeBox = false;
+            Name = "Main";
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = AssemblyInfo.Product;
+            headerTabControl.ResumeLayout(false);
+            ResumeLayout(false);
+
+            // The window fits the largest panel and keeps that size.
+            var page = headerTabControl.DisplayRectangle;
+            ClientSize = new Size(Panels.Max(panel => panel.Width) + optionsTabPage.Padding.Horizontal + headerTabControl.Width - page.Width,
+                headerLabel.Height + headerBusyBar.Height + Panels.Max(panel => panel.Height) + optionsTabPage.Padding.Vertical + headerTabControl.Height - page.Height + log.Height);
+            MinimumSize = MaximumSize = Size;
+        }
+    }
+}

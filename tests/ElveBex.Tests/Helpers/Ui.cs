@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ElveBex.Tests.Helpers
+{
+    /// <summary>
+    /// Runs test code on one long-lived STA thread, the way the program runs on its UI thread, and
+    /// pumps its messages while a test waits.
+    /// </summary>
+    public static class Ui
+    {
+        private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (var action in Queue.GetConsumingEnumerable())
+                    action();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action action)
+        {
+            Exception exception = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Queue.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { exception = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+
+            if (exception != null)
+                ExceptionDispatchInfo.Capture(exception).Throw();
+        }
+
+        /// <summary>
+        /// Pumps messages until the condition holds; fails after the timeout.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, int timeoutMilliseconds = 20000)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (stopwatch.ElapsedMilliseconds > timeoutMilliseconds)
+                    throw new TimeoutException("The condition was not met in time.");
+
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Pumps messages for a while, so that what was posted has run.
+        /// </summary>
+        public static void Pump(int milliseconds = 200)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (stopwatch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+    }
+}

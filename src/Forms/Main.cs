@@ -260,6 +260,8 @@ namespace ElveBex.Forms
         {
             base.OnLoad(e);
 
+            FitPanels();
+
             if (File.Exists(new TranslationFileReaderArgument().FilePath))
                 _translationFileReaderComponent.Read();
 
@@ -386,7 +388,6 @@ namespace ElveBex.Forms
             //
             // options
             //
-            options.Dock = DockStyle.Fill;
             options.Name = "options";
             //
             // optionsTabPage
@@ -426,12 +427,24 @@ namespace ElveBex.Forms
             Text = AssemblyInfo.Product;
             headerTabControl.ResumeLayout(false);
             ResumeLayout(false);
+        }
 
-            // The window fits the largest panel and keeps that size.
+        /// <summary>
+        /// The window fits the largest panel as it stands after scaling, and keeps that size; then
+        /// the panels fill their tabs.
+        /// </summary>
+        private void FitPanels()
+        {
+            var panelSize = new Size(Panels.Max(panel => panel.Width), Panels.Max(panel => panel.Height));
             var page = headerTabControl.DisplayRectangle;
-            ClientSize = new Size(Panels.Max(panel => panel.Width) + optionsTabPage.Padding.Horizontal + headerTabControl.Width - page.Width,
-                headerLabel.Height + headerBusyBar.Height + Panels.Max(panel => panel.Height) + optionsTabPage.Padding.Vertical + headerTabControl.Height - page.Height + log.Height);
+
+            MinimumSize = MaximumSize = Size.Empty;
+            ClientSize = new Size(panelSize.Width + optionsTabPage.Padding.Horizontal + headerTabControl.Width - page.Width,
+                headerLabel.Height + headerBusyBar.Height + panelSize.Height + optionsTabPage.Padding.Vertical + headerTabControl.Height - page.Height + log.Height);
             MinimumSize = MaximumSize = Size;
+
+            foreach (var panel in Panels)
+                panel.Dock = DockStyle.Fill;
         }
     }
 }

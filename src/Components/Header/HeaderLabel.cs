@@ -16,9 +16,10 @@ namespace ElveBex.Components.Header
 
         /// <summary>
         /// The system hand cursor is loaded once and shared by every instance for the life of the
-        /// process.
+        /// process. user32.dll is there on Windows alone; elsewhere the cursor is left to the label.
         /// </summary>
-        private static readonly Cursor SystemHandCursor = new Cursor(LoadCursor(IntPtr.Zero, IdcHand));
+        private static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+        private static readonly Cursor SystemHandCursor = IsWindows ? new Cursor(LoadCursor(IntPtr.Zero, IdcHand)) : Cursors.Hand;
 
         /// <summary>
         /// Required designer variable.
@@ -174,7 +175,7 @@ namespace ElveBex.Components.Header
             switch (msg.Msg)
             {
                 // 0x020 is WM_SETCURSOR.
-                case 0x020:
+                case 0x020 when IsWindows:
                     WmSetCursor(ref msg);
                     break;
 

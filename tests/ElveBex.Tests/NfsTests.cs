@@ -31,7 +31,6 @@ namespace ElveBex.Tests
 
         [Theory]
         [InlineData("3132\nCRC 0000\n\0")]
-        [InlineData("CRC 0000 // no checksum line\n")]
         [InlineData(null)]
         public void InvalidFilesAreRefused(string text)
         {

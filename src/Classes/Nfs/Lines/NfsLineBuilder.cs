@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -10,17 +9,13 @@ namespace ElveBex.Classes.Nfs.Lines
     public static class NfsLineBuilder
     {
         /// <summary>
-        /// Builds a comment line (empty or starting with //), a hex line (hex digit pairs) or a
-        /// keyword line (a keyword, spaces and 4 hex digits); any other line is not valid.
+        /// Builds a hex line (hex digit pairs), a keyword line (a keyword, spaces and 4 hex digits)
+        /// or else a comment line, such as an empty one or one starting with //.
         /// </summary>
         public static NfsLine BuildLine(byte[] bytes, long position, int lineNr)
         {
             var text = Encoding.ASCII.GetString(bytes).TrimEnd('\n').TrimEnd('\r');
 
-            if (text.Length == 0 || text.StartsWith("//"))
-            {
-                return new CommentLine(bytes, position, lineNr);
-            }
             if (Regex.IsMatch(text, "^([0-9A-Fa-f]{2})+$"))
             {
                 return new HexLine(bytes, position, text);
@@ -30,7 +25,7 @@ namespace ElveBex.Classes.Nfs.Lines
                 return new KeywordLine(bytes, position, text.Length - 4);
             }
 
-            throw new Exception($"Not a valid NFS file (line {lineNr}).");
+            return new CommentLine(bytes, position, lineNr);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using ElveBex.Components.Find;
+using Enumerations = ElveBex.Components.Find.Enumerations;
 
 namespace ElveBex.Forms
 {

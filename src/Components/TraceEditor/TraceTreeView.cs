@@ -1781,7 +1781,7 @@ namespace ElveBex.Components.TraceEditor {
         public void ToggleFilter() {
             // Both directions go through the Find event, so whoever handles it decides the search
             // criteria for filtering.
-            PerformFind(IsFiltered ? FindActions.Clear : FindActions.Filter);
+            PerformFind(IsFiltered ? FindActions.ClearFilter : FindActions.Filter);
         }
 
         /// <summary>

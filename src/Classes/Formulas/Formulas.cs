@@ -2704,7 +2704,7 @@ namespace ElveBex.Classes.Formulas
         /// </summary>
         private static byte[] Reverse(byte[] data)
         {
-            return Enumerable.Reverse(data).ToArray();
+            return data.Reverse().ToArray();
         }
 
         /// <summary>

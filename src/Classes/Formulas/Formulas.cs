@@ -2704,7 +2704,7 @@ namespace ElveBex.Classes.Formulas
         /// </summary>
         private static byte[] Reverse(byte[] data)
         {
-            return data.Reverse().ToArray();
+            return Enumerable.Reverse(data).ToArray();
         }
 
         /// <summary>

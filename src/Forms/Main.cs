@@ -12,6 +12,7 @@ using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.RecentFiles;
 using ElveBex.Classes.Translations;
 using ElveBex.Components.Header;
+using ElveBex.Components.TraceEditor;
 using ElveBex.Panels;
 
 namespace ElveBex.Forms
@@ -40,6 +41,8 @@ namespace ElveBex.Forms
         private HeaderLabel headerLabel;
         private HeaderBusyBar headerBusyBar;
         private HeaderTabControl headerTabControl;
+        private TabPage modulesAndTracesTabPage;
+        private ModulesAndTraces modulesAndTraces;
         private TabPage optionsTabPage;
         private Options options;
         private Components.Log.Log log;
@@ -50,9 +53,18 @@ namespace ElveBex.Forms
             Init();
         }
 
-        private IEnumerable<PanelBase> Panels => new PanelBase[] { options };
+        private IEnumerable<PanelBase> Panels => new PanelBase[] { options, modulesAndTraces };
 
-        private PanelBase SelectedPanel => headerTabControl.SelectedTab?.Controls.OfType<PanelBase>().FirstOrDefault();
+        /// <summary>
+        /// The panels and the find dialog of Modules &amp; Traces take the settings named like their
+        /// properties.
+        /// </summary>
+        private IEnumerable<object> SettingTargets => Panels.Append<object>(modulesAndTraces.TraceEditorFind);
+
+        /// <summary>
+        /// The panel on the selected tab, or the one that fills the window in full screen.
+        /// </summary>
+        private PanelBase SelectedPanel => Controls.OfType<PanelBase>().FirstOrDefault() ?? headerTabControl.SelectedTab?.Controls.OfType<PanelBase>().FirstOrDefault();
 
         private void Init()
         {
@@ -64,6 +76,9 @@ namespace ElveBex.Forms
             _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
 
             options.InitParentBackgroundWorker(_backgroundWorker);
+            modulesAndTraces.InitParentBackgroundWorker(options.ZendavoExpertDatenFolderPathChecker);
+            options.InitReturnBackgroundWorker(modulesAndTraces.ChassisListReader);
+            modulesAndTraces.Fullscreen += ModulesAndTraces_Fullscreen;
 
             foreach (var panel in Panels)
                 panel.SettingUpdated += Panel_SettingUpdated;
@@ -158,7 +173,7 @@ namespace ElveBex.Forms
         private void LoadSettings()
         {
             foreach (var setting in _settings)
-                foreach (var panel in Panels)
+                foreach (var panel in SettingTargets)
                     SetPanelProperty(panel, setting.Name, GetPanelValue(setting.Name, panel.GetType().GetProperty(setting.Name)?.PropertyType));
 
             Components.Log.Log.CustomTextFileViewerPath = _settings.GetValueString(Constants.CustomTextFileViewerPath);
@@ -204,7 +219,7 @@ namespace ElveBex.Forms
             return _settings.Single(setting => setting.Name == name).Value;
         }
 
-        private static void SetPanelProperty(PanelBase panel, string name, object value)
+        private static void SetPanelProperty(object panel, string name, object value)
         {
             var property = panel.GetType().GetProperty(name);
 
@@ -219,7 +234,7 @@ namespace ElveBex.Forms
         {
             foreach (var setting in _settings)
             {
-                var panel = Panels.FirstOrDefault(item => item.GetType().GetProperty(setting.Name)?.CanRead == true);
+                var panel = SettingTargets.FirstOrDefault(item => item.GetType().GetProperty(setting.Name)?.CanRead == true);
                 if (panel == null)
                     continue;
 
@@ -227,6 +242,7 @@ namespace ElveBex.Forms
                 _settings.SetValue(setting.Name, value is RecentFilesList || value is Enum ? value.ToString() : value);
             }
 
+            SaveModulesAndTracesSize();
             _settings.SetValue(Constants.Version, AssemblyInfo.Version.ToString());
             _settings.SetValue(Constants.WindowMaximized, WindowState == FormWindowState.Maximized);
             var bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
@@ -243,7 +259,7 @@ namespace ElveBex.Forms
         {
             _settings.SetValue(e.Name, e.Value);
 
-            foreach (var panel in Panels.Where(panel => panel != sender))
+            foreach (var panel in SettingTargets.Where(panel => panel != sender))
                 SetPanelProperty(panel, e.Name, e.Value);
 
             if (e.Name == Constants.CustomTextFileViewerPath)
@@ -283,6 +299,10 @@ namespace ElveBex.Forms
         {
             base.OnFormClosing(e);
 
+            // An FSW_PSW.MAN that could not be emptied keeps the window open.
+            if (!e.Cancel && options.EmptyManipulationFileOnExit)
+                e.Cancel = modulesAndTraces.EmptyManipulationFile(false);
+
             if (!e.Cancel)
                 SaveSettings();
         }
@@ -297,7 +317,7 @@ namespace ElveBex.Forms
 
         private void TranslationFileReaderComponent_BackgroundWorkerPreCompleted(object sender, BackgroundWorkerCompletedEventArgs e)
         {
-            var translationList = (e.Result as TranslationFileReaderResult)?.TranslationList;
+            var translationList = (e.Result as TranslationFileReaderResult)?.TranslationList ?? new TranslationList();
 
             foreach (var panel in Panels)
                 panel.TranslationList = translationList;
@@ -340,7 +360,23 @@ namespace ElveBex.Forms
 
         private void HeaderTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
+            FitTab();
             SelectedPanel?.HandleFocus();
+        }
+
+        /// <summary>
+        /// In full screen the Modules &amp; Traces panel fills the window alone: header, tabs and log
+        /// are hidden.
+        /// </summary>
+        private void ModulesAndTraces_Fullscreen(object sender, FullscreenEventArgs e)
+        {
+            var fullscreen = e.Action == FullscreenActions.Toggle && modulesAndTraces.Parent == modulesAndTracesTabPage;
+
+            SuspendLayout();
+            (fullscreen ? (Control)this : modulesAndTracesTabPage).Controls.Add(modulesAndTraces);
+            headerLabel.Visible = headerBusyBar.Visible = headerTabControl.Visible = log.Visible = !fullscreen;
+            modulesAndTraces.SetFullscreen(fullscreen);
+            ResumeLayout();
         }
 
         /// <summary>
@@ -364,6 +400,8 @@ namespace ElveBex.Forms
             headerLabel = new HeaderLabel();
             headerBusyBar = new HeaderBusyBar();
             headerTabControl = new HeaderTabControl();
+            modulesAndTracesTabPage = new TabPage();
+            modulesAndTraces = new ModulesAndTraces();
             optionsTabPage = new TabPage();
             options = new Options();
             log = new Components.Log.Log();
@@ -386,6 +424,18 @@ namespace ElveBex.Forms
             headerBusyBar.Height = 4;
             headerBusyBar.Name = "headerBusyBar";
             //
+            // modulesAndTraces
+            //
+            modulesAndTraces.Name = "modulesAndTraces";
+            //
+            // modulesAndTracesTabPage
+            //
+            modulesAndTracesTabPage.Controls.Add(modulesAndTraces);
+            modulesAndTracesTabPage.Name = "modulesAndTracesTabPage";
+            modulesAndTracesTabPage.Padding = new Padding(3);
+            modulesAndTracesTabPage.Text = "Modules & Traces";
+            modulesAndTracesTabPage.UseVisualStyleBackColor = true;
+            //
             // options
             //
             options.Name = "options";
@@ -400,6 +450,7 @@ namespace ElveBex.Forms
             //
             // headerTabControl
             //
+            headerTabControl.Controls.Add(modulesAndTracesTabPage);
             headerTabControl.Controls.Add(optionsTabPage);
             headerTabControl.Dock = DockStyle.Fill;
             headerTabControl.Name = "headerTabControl";
@@ -445,6 +496,42 @@ namespace ElveBex.Forms
 
             foreach (var panel in Panels)
                 panel.Dock = DockStyle.Fill;
+
+            FitTab();
+        }
+
+        /// <summary>
+        /// On the Modules &amp; Traces tab the window may grow and takes the size it had there last;
+        /// on the other tabs it keeps the fitted size.
+        /// </summary>
+        private void FitTab()
+        {
+            SaveModulesAndTracesSize();
+
+            if (SelectedPanel == modulesAndTraces)
+            {
+                // An empty maximum size may take the minimum size with it.
+                var minimumSize = MinimumSize;
+                MaximumSize = Size.Empty;
+                MinimumSize = minimumSize;
+                Size = new Size(Math.Max(minimumSize.Width, _settings.GetValueInteger(Constants.ModulesAndTracesWidth)),
+                    Math.Max(minimumSize.Height, _settings.GetValueInteger(Constants.ModulesAndTracesHeight)));
+            }
+            else
+                Size = MaximumSize = MinimumSize;
+        }
+
+        /// <summary>
+        /// While the window may grow, its size is that of the Modules &amp; Traces tab.
+        /// </summary>
+        private void SaveModulesAndTracesSize()
+        {
+            if (!MaximumSize.IsEmpty)
+                return;
+
+            var size = WindowState == FormWindowState.Normal ? Size : RestoreBounds.Size;
+            _settings.SetValue(Constants.ModulesAndTracesWidth, size.Width);
+            _settings.SetValue(Constants.ModulesAndTracesHeight, size.Height);
         }
     }
 }

@@ -12,7 +12,6 @@ using ElveBex.Classes.Chassis;
 using ElveBex.Classes.ChassisConfiguration;
 using ElveBex.Classes.Differences;
 using ElveBex.Classes.FileWriters;
-using ElveBex.Classes.Filtered;
 using ElveBex.Classes.FilterModules;
 using ElveBex.Classes.Formulas;
 using ElveBex.Classes.Functions;
@@ -1593,6 +1592,19 @@ namespace ElveBex.Panels
 
         private void PerformAutoCycleChassis()
         {
+            if (!this.chassisListDropDown.IsSetList || this.AutoCycleChassis || this.AutoCycleModules)
+            {
+                return;
+            }
+
+            this.AutoCycleChassis = true;
+            this.AutoCycleChassisNextChassisIndex = 0;
+            this.AutoCycleChassisNextModuleIndex = 0;
+
+            // Cleared first, so selecting the first chassis starts its read even when it is the
+            // one already selected.
+            this.chassisListDropDown.ClearListItem();
+            AutoCycleChassis_SelectNextChassis();
         }
         
         private void AutoCycleChassis_SelectNextChassis()
@@ -1637,6 +1649,16 @@ namespace ElveBex.Panels
 
         private void PerformAutoCycleModules()
         {
+            if (!this.moduleListDropDown.IsSetList || this.moduleListDropDown.ReadOnly || this.AutoCycleChassis || this.AutoCycleModules)
+            {
+                return;
+            }
+
+            this.AutoCycleModules = true;
+            this.AutoCycleModulesNextModuleIndex = 0;
+
+            this.moduleListDropDown.ClearListItem();
+            AutoCycleModules_SelectNextModule();
         }
         
         private void AutoCycleModules_SelectNextModule()
@@ -2744,7 +2766,7 @@ namespace ElveBex.Panels
                 traceParameterListItemNew.StringData = e.StringData;
                 // Input is masked and trimmed to the function's mask and length in the current
                 // numeral system.
-                traceParameterListItemNew.Data       = Helpers.Data.GetValidData(e.StringData, traceFunctionListItemMask.Mask, traceFunctionListItemMask.Length, NumeralSystem);
+                traceParameterListItemNew.Data       = Classes.TraceFunctions.Helpers.Data.GetValidData(e.StringData, traceFunctionListItemMask.Mask, traceFunctionListItemMask.Length, NumeralSystem);
                 
                 if ((e.Update && traceParameterListItemNew.Checked) || (e.Checked && !traceParameterListItemNew.Checked))
                 {
@@ -2771,7 +2793,7 @@ namespace ElveBex.Panels
                 TraceFunctionListItemFunction traceFunctionListItemFunction = (TraceFunctionListItemFunction)traceParameterListItemNew.Parent;
 
                 traceParameterListItemNew.StringData = e.StringData;
-                traceParameterListItemNew.Data       = Helpers.Data.GetValidData(e.StringData, traceFunctionListItemFunction.Mask, traceFunctionListItemFunction.Length, NumeralSystem);
+                traceParameterListItemNew.Data       = Classes.TraceFunctions.Helpers.Data.GetValidData(e.StringData, traceFunctionListItemFunction.Mask, traceFunctionListItemFunction.Length, NumeralSystem);
 
                 if ((e.Update && traceParameterListItemNew.Checked) || (e.Checked && !traceParameterListItemNew.Checked))
                 {
@@ -2794,7 +2816,7 @@ namespace ElveBex.Panels
                 FunctionListItemFunction functionListItemFunction = (FunctionListItemFunction)parameterListItemNew.Parent;
                 
                 parameterListItemNew.StringData = e.StringData;
-                parameterListItemNew.Data       = Helpers.Data.GetValidData(e.StringData, functionListItemFunction.Mask, functionListItemFunction.Length, NumeralSystem);
+                parameterListItemNew.Data       = Classes.TraceFunctions.Helpers.Data.GetValidData(e.StringData, functionListItemFunction.Mask, functionListItemFunction.Length, NumeralSystem);
                 
                 if (e.Update)
                 {

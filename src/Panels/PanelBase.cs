@@ -20,9 +20,9 @@ namespace ElveBex.Panels
         public event EventHandler<SettingUpdatedEventArgs> SettingUpdated;
 
         /// <summary>
-        /// The translations read from Translations.csv at start.
+        /// The translations read from Translations.csv at start; empty without that file.
         /// </summary>
-        public TranslationList TranslationList { get; set; }
+        public TranslationList TranslationList { get; set; } = new TranslationList();
 
         /// <summary>
         /// Called when the panel's tab is selected.

@@ -12,6 +12,8 @@ namespace ElveBex.Components.Custom
         /// <summary>Hidden context menu button</summary>
         HiddenContextMenu,
         /// <summary>Split button</summary>
-        SplitButton
+        SplitButton,
+        /// <summary>Context menu button with quick click: the main part clicks, the split part opens the menu</summary>
+        ContextMenuAndSplitMenu = SplitButton
     }
 }

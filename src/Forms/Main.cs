@@ -433,7 +433,7 @@ namespace ElveBex.Forms
             modulesAndTracesTabPage.Controls.Add(modulesAndTraces);
             modulesAndTracesTabPage.Name = "modulesAndTracesTabPage";
             modulesAndTracesTabPage.Padding = new Padding(3);
-            modulesAndTracesTabPage.Text = "Modules & Traces";
+            modulesAndTracesTabPage.Text = "Modules && Traces";
             modulesAndTracesTabPage.UseVisualStyleBackColor = true;
             //
             // options

@@ -258,8 +258,7 @@ namespace ElveBex.Forms
 
         protected override void OnLoad(EventArgs e)
         {
-            base.OnLoad(e);
-
+            ScaleControls(() => base.OnLoad(e));
             FitPanels();
 
             if (File.Exists(new TranslationFileReaderArgument().FilePath))
@@ -414,7 +413,6 @@ namespace ElveBex.Forms
             // Main
             //
             AutoScaleMode = AutoScaleMode.None;
-            Font = DialogFormBase.MessageBoxFont;
             Controls.Add(headerTabControl);
             Controls.Add(log);
             Controls.Add(headerBusyBar);
@@ -427,6 +425,29 @@ namespace ElveBex.Forms
             Text = AssemblyInfo.Product;
             headerTabControl.ResumeLayout(false);
             ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The controls scale to the message box font. Mono keeps the minimum and maximum sizes as
+        /// designed, which clips a control of fixed size: it grows to hold its scaled parts.
+        /// </summary>
+        private void ScaleControls(Action load)
+        {
+            Font = DialogFormBase.MessageBoxFont;
+            load();
+
+            foreach (var control in Descendants(this).Where(control => !control.MaximumSize.IsEmpty && control.HasChildren && control.Width > 0 && control.Height > 0))
+            {
+                var parts = control.Controls.Cast<Control>().ToList();
+                var factor = new SizeF(Math.Max(1, (float)parts.Max(part => part.Right) / control.Width), Math.Max(1, (float)parts.Max(part => part.Bottom) / control.Height));
+                control.MaximumSize = Size.Round(new SizeF(control.MaximumSize.Width * factor.Width, control.MaximumSize.Height * factor.Height));
+                control.MinimumSize = Size.Round(new SizeF(control.MinimumSize.Width * factor.Width, control.MinimumSize.Height * factor.Height));
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(control => new[] { control }.Concat(Descendants(control)));
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,6 +12,7 @@ using ElveBex.Classes.ApplicationSettings;
 using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.RecentFiles;
 using ElveBex.Classes.Translations;
+using ElveBex.Classes.UpdateChecker;
 using ElveBex.Components.Header;
 using ElveBex.Panels;
 
@@ -36,6 +38,7 @@ namespace ElveBex.Forms
         /// </summary>
         private readonly BackgroundWorkerBase _backgroundWorker = new BackgroundWorkerBase();
         private readonly TranslationFileReaderComponent _translationFileReaderComponent = new TranslationFileReaderComponent();
+        private readonly UpdateCheckerComponent _updateCheckerComponent = new UpdateCheckerComponent();
 
         private HeaderLabel headerLabel;
         private HeaderBusyBar headerBusyBar;
@@ -62,6 +65,7 @@ namespace ElveBex.Forms
 
             _backgroundWorker.AddChild(_translationFileReaderComponent);
             _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
+            _backgroundWorker.AddChild(_updateCheckerComponent);
 
             options.InitParentBackgroundWorker(_backgroundWorker);
 
@@ -227,6 +231,9 @@ namespace ElveBex.Forms
                 _settings.SetValue(setting.Name, value is RecentFilesList || value is Enum ? value.ToString() : value);
             }
 
+            _settings.SetValue(Constants.LastCheckForNewerVersion, ToDateValue(_updateCheckerComponent.LastCheckForNewerVersion));
+            _settings.SetValue(Constants.LastCheckedVersion, _updateCheckerComponent.LastCheckedVersion);
+            _settings.SetValue(Constants.LastCheckedTranslations, ToDateValue(_updateCheckerComponent.LastCheckedTranslations));
             _settings.SetValue(Constants.Version, AssemblyInfo.Version.ToString());
             _settings.SetValue(Constants.WindowMaximized, WindowState == FormWindowState.Maximized);
             var bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
@@ -261,8 +268,11 @@ namespace ElveBex.Forms
             ScaleControls(() => base.OnLoad(e));
             FitPanels();
 
+            // The check for a newer version waits for the translations, whose date it compares.
             if (File.Exists(new TranslationFileReaderArgument().FilePath))
                 _translationFileReaderComponent.Read();
+            else
+                CheckForNewerVersion(DateTime.MinValue);
 
             foreach (var panel in Panels)
                 panel.Initialized();
@@ -300,6 +310,27 @@ namespace ElveBex.Forms
 
             foreach (var panel in Panels)
                 panel.TranslationList = translationList;
+
+            CheckForNewerVersion(translationList?.LastModified ?? DateTime.MinValue);
+        }
+
+        private void CheckForNewerVersion(DateTime currentTranslations)
+        {
+            _updateCheckerComponent.Read(options.CheckForNewerVersion, ToDate(_settings.GetValueInteger(Constants.LastCheckForNewerVersion)),
+                _settings.GetValueString(Constants.LastCheckedVersion), ToDate(_settings.GetValueInteger(Constants.LastCheckedTranslations)), currentTranslations);
+        }
+
+        /// <summary>
+        /// A date is kept as yyyyMMdd; 0 is none.
+        /// </summary>
+        private static DateTime ToDate(int value)
+        {
+            return DateTime.TryParseExact(value.ToString(CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
+        }
+
+        private static int ToDateValue(DateTime date)
+        {
+            return date == DateTime.MinValue ? 0 : int.Parse(date.ToString("yyyyMMdd", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
         #endregion

@@ -40,6 +40,8 @@ namespace ElveBex.Forms
         private HeaderLabel headerLabel;
         private HeaderBusyBar headerBusyBar;
         private HeaderTabControl headerTabControl;
+        private TabPage disassemblyAndChecksumsTabPage;
+        private DisassemblyAndChecksums disassemblyAndChecksums;
         private TabPage optionsTabPage;
         private Options options;
         private Components.Log.Log log;
@@ -50,7 +52,7 @@ namespace ElveBex.Forms
             Init();
         }
 
-        private IEnumerable<PanelBase> Panels => new PanelBase[] { options };
+        private IEnumerable<PanelBase> Panels => new PanelBase[] { disassemblyAndChecksums, options };
 
         private PanelBase SelectedPanel => headerTabControl.SelectedTab?.Controls.OfType<PanelBase>().FirstOrDefault();
 
@@ -63,6 +65,7 @@ namespace ElveBex.Forms
             _backgroundWorker.AddChild(_translationFileReaderComponent);
             _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
 
+            disassemblyAndChecksums.InitParentBackgroundWorker(_backgroundWorker);
             options.InitParentBackgroundWorker(_backgroundWorker);
 
             foreach (var panel in Panels)
@@ -364,6 +367,8 @@ namespace ElveBex.Forms
             headerLabel = new HeaderLabel();
             headerBusyBar = new HeaderBusyBar();
             headerTabControl = new HeaderTabControl();
+            disassemblyAndChecksumsTabPage = new TabPage();
+            disassemblyAndChecksums = new DisassemblyAndChecksums();
             optionsTabPage = new TabPage();
             options = new Options();
             log = new Components.Log.Log();
@@ -386,6 +391,18 @@ namespace ElveBex.Forms
             headerBusyBar.Height = 4;
             headerBusyBar.Name = "headerBusyBar";
             //
+            // disassemblyAndChecksums
+            //
+            disassemblyAndChecksums.Name = "disassemblyAndChecksums";
+            //
+            // disassemblyAndChecksumsTabPage
+            //
+            disassemblyAndChecksumsTabPage.Controls.Add(disassemblyAndChecksums);
+            disassemblyAndChecksumsTabPage.Name = "disassemblyAndChecksumsTabPage";
+            disassemblyAndChecksumsTabPage.Padding = new Padding(3);
+            disassemblyAndChecksumsTabPage.Text = "Disassembly && Checksums";
+            disassemblyAndChecksumsTabPage.UseVisualStyleBackColor = true;
+            //
             // options
             //
             options.Name = "options";
@@ -400,6 +417,7 @@ namespace ElveBex.Forms
             //
             // headerTabControl
             //
+            headerTabControl.Controls.Add(disassemblyAndChecksumsTabPage);
             headerTabControl.Controls.Add(optionsTabPage);
             headerTabControl.Dock = DockStyle.Fill;
             headerTabControl.Name = "headerTabControl";

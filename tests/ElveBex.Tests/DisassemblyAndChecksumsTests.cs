@@ -1,12 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.Daten;
 using ElveBex.Components.PathTextBox;
-using ElveBex.Forms;
 using ElveBex.Panels;
 using ElveBex.Tests.Helpers;
 using Xunit;
@@ -43,12 +41,12 @@ namespace ElveBex.Tests
                 var daten = folder.WriteDaten(@"DATEN\CH\X.C01", "SIGNATURE : 01020304050607 08\n---------------\n0010 - FSW_PSW - W,W - FSW,PSW\n---------------\nFSW_PSW : 0001 0002\n");
                 var text = folder.File(@"TEXT\X.C01.txt");
 
-                WithPanel((panel, log) =>
+                WithPanel((panel, logged) =>
                 {
                     panel.TextExportFolderPath = Path.GetDirectoryName(text);
                     AnswerDialogs(chassisConfiguration ? new[] { true } : new[] { true, true });
-                    Box(panel, "datenPathTextBox").CheckPath(daten);
-                    Ui.WaitFor(() => Logged(log, "Successfully written disassembled DATEN file"));
+                    panel.Find<OpenFilePathTextBox>("datenPathTextBox").CheckPath(daten);
+                    Ui.WaitFor(() => logged("Successfully written disassembled DATEN file"));
                 });
 
                 Assert.Contains(line + Environment.NewLine, File.ReadAllText(text));
@@ -63,12 +61,12 @@ namespace ElveBex.Tests
                 var text = folder.WriteText(@"TEXT\X.C01.txt", "SIGNATURE : 01020304050607 08\n---------------\n0010 - SG - S - NAME\n---------------\nSG : \"X\"\n");
                 var daten = folder.File(@"DATEN\X.C01");
 
-                WithPanel((panel, log) =>
+                WithPanel((panel, logged) =>
                 {
                     panel.ZendavoExpertDatenFolderPath = Path.GetDirectoryName(daten);
                     AnswerDialogs(true);
-                    Box(panel, "disassembledDatenPathTextBox").CheckPath(text);
-                    Ui.WaitFor(() => Logged(log, "Successfully written DATEN file"));
+                    panel.Find<OpenFilePathTextBox>("disassembledDatenPathTextBox").CheckPath(text);
+                    Ui.WaitFor(() => logged("Successfully written DATEN file"));
                 });
 
                 Assert.Equal(Hex(SgDaten), File.ReadAllBytes(daten));
@@ -82,11 +80,11 @@ namespace ElveBex.Tests
             {
                 var zst = folder.WriteText("X.000", "A\nC 00");
 
-                WithPanel((panel, log) =>
+                WithPanel((panel, logged) =>
                 {
                     AnswerDialogs(true);
-                    Box(panel, "zstChecksumPathTextBox").CheckPath(zst);
-                    Ui.WaitFor(() => Logged(log, "Updated checksum"));
+                    panel.Find<OpenFilePathTextBox>("zstChecksumPathTextBox").CheckPath(zst);
+                    Ui.WaitFor(() => logged("Updated checksum"));
                 });
 
                 Assert.Equal("A\nC 4B", File.ReadAllText(zst));
@@ -96,25 +94,19 @@ namespace ElveBex.Tests
         /// <summary>
         /// Runs the action on the panel of a freshly started main window, with the window's log.
         /// </summary>
-        private static void WithPanel(Action<DisassemblyAndChecksums, ListView> action)
+        private static void WithPanel(Action<DisassemblyAndChecksums, Func<string, bool>> action)
         {
             Ui.Run(() =>
             {
-                using (var main = Program.Start(new[] { "/reset" }))
-                {
-                    main.Show();
-                    action((DisassemblyAndChecksums)main.Controls.Find("disassemblyAndChecksums", true).Single(), (ListView)main.Controls.Find("log", true).Single());
-                    main.Close();
-                }
+                var main = MainWindow.Start("/reset");
+                action(main.Find<DisassemblyAndChecksums>("disassemblyAndChecksums"), text => main.Log().Any(line => line.StartsWith(text)));
+                main.Close();
             });
         }
 
-        private static OpenFilePathTextBox Box(Control panel, string name) => (OpenFilePathTextBox)panel.Controls.Find(name, true).Single();
-
-        private static bool Logged(ListView log, string text) => log.Items.Cast<ListViewItem>().Any(item => item.Text.StartsWith(text));
-
         /// <summary>
-        /// Answers the next modal dialogs in turn with their accept (true) or cancel button, as a user would.
+        /// Answers the next modal dialogs (file dialogs included) in turn with their accept (true)
+        /// or cancel button, as a user would.
         /// </summary>
         private static void AnswerDialogs(params bool[] answers)
         {
@@ -139,6 +131,10 @@ namespace ElveBex.Tests
 
         #region Rules
 
+        /// <summary>
+        /// A record whose parity byte is not the XOR of the bytes before it, and definitions out of
+        /// their order (SIGNATURE2 first; DATAFORMAT where an ID_NAME belongs).
+        /// </summary>
         [Theory]
         [InlineData("07 00 01 01 02 03 04 05 06 07 07", "Parity error. Not a valid DATEN file.")]
         [InlineData("01 00 02 08 0B 07 00 01 01 02 03 04 05 06 07 06", "Invalid syntax. Not a valid DATEN file.")]
@@ -158,6 +154,9 @@ namespace ElveBex.Tests
             }
         }
 
+        /// <summary>
+        /// A right checksum stays, a wrong one is written, a 00 byte rejects the file.
+        /// </summary>
         [Theory]
         [InlineData("A\nC 4B", "A\nC 4B", null)]
         [InlineData("A\nC 00", "A\nC 4B", null)]
@@ -177,6 +176,9 @@ namespace ElveBex.Tests
             }
         }
 
+        /// <summary>
+        /// Every record type reads its text, writes its bytes and reads them back to the same text.
+        /// </summary>
         [Theory]
         [InlineData("AENDERUNG_SBSAAABW", "'A' V 'D' 01 02 03 1 (0001)")]
         [InlineData("ALLE_SCHLUESSELWORTE_SB", "'A' 01")]

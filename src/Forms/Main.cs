@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,6 +12,7 @@ using ElveBex.Classes.ApplicationSettings;
 using ElveBex.Classes.BackgroundWorkers;
 using ElveBex.Classes.RecentFiles;
 using ElveBex.Classes.Translations;
+using ElveBex.Classes.UpdateChecker;
 using ElveBex.Components.Header;
 using ElveBex.Panels;
 
@@ -36,6 +38,7 @@ namespace ElveBex.Forms
         /// </summary>
         private readonly BackgroundWorkerBase _backgroundWorker = new BackgroundWorkerBase();
         private readonly TranslationFileReaderComponent _translationFileReaderComponent = new TranslationFileReaderComponent();
+        private readonly UpdateCheckerComponent _updateCheckerComponent = new UpdateCheckerComponent();
 
         private HeaderLabel headerLabel;
         private HeaderBusyBar headerBusyBar;
@@ -64,6 +67,7 @@ namespace ElveBex.Forms
 
             _backgroundWorker.AddChild(_translationFileReaderComponent);
             _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
+            _backgroundWorker.AddChild(_updateCheckerComponent);
 
             disassemblyAndChecksums.InitParentBackgroundWorker(_backgroundWorker);
             options.InitParentBackgroundWorker(_backgroundWorker);
@@ -230,6 +234,9 @@ namespace ElveBex.Forms
                 _settings.SetValue(setting.Name, value is RecentFilesList || value is Enum ? value.ToString() : value);
             }
 
+            _settings.SetValue(Constants.LastCheckForNewerVersion, ToDateValue(_updateCheckerComponent.LastCheckForNewerVersion));
+            _settings.SetValue(Constants.LastCheckedVersion, _updateCheckerComponent.LastCheckedVersion);
+            _settings.SetValue(Constants.LastCheckedTranslations, ToDateValue(_updateCheckerComponent.LastCheckedTranslations));
             _settings.SetValue(Constants.Version, AssemblyInfo.Version.ToString());
             _settings.SetValue(Constants.WindowMaximized, WindowState == FormWindowState.Maximized);
             var bounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
@@ -261,12 +268,14 @@ namespace ElveBex.Forms
 
         protected override void OnLoad(EventArgs e)
         {
-            base.OnLoad(e);
-
+            ScaleControls(() => base.OnLoad(e));
             FitPanels();
 
+            // The check for a newer version waits for the translations, whose date it compares.
             if (File.Exists(new TranslationFileReaderArgument().FilePath))
                 _translationFileReaderComponent.Read();
+            else
+                CheckForNewerVersion(DateTime.MinValue);
 
             foreach (var panel in Panels)
                 panel.Initialized();
@@ -304,6 +313,27 @@ namespace ElveBex.Forms
 
             foreach (var panel in Panels)
                 panel.TranslationList = translationList;
+
+            CheckForNewerVersion(translationList?.LastModified ?? DateTime.MinValue);
+        }
+
+        private void CheckForNewerVersion(DateTime currentTranslations)
+        {
+            _updateCheckerComponent.Read(options.CheckForNewerVersion, ToDate(_settings.GetValueInteger(Constants.LastCheckForNewerVersion)),
+                _settings.GetValueString(Constants.LastCheckedVersion), ToDate(_settings.GetValueInteger(Constants.LastCheckedTranslations)), currentTranslations);
+        }
+
+        /// <summary>
+        /// A date is kept as yyyyMMdd; 0 is none.
+        /// </summary>
+        private static DateTime ToDate(int value)
+        {
+            return DateTime.TryParseExact(value.ToString(CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : DateTime.MinValue;
+        }
+
+        private static int ToDateValue(DateTime date)
+        {
+            return date == DateTime.MinValue ? 0 : int.Parse(date.ToString("yyyyMMdd", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
         #endregion
@@ -432,7 +462,6 @@ namespace ElveBex.Forms
             // Main
             //
             AutoScaleMode = AutoScaleMode.None;
-            Font = DialogFormBase.MessageBoxFont;
             Controls.Add(headerTabControl);
             Controls.Add(log);
             Controls.Add(headerBusyBar);
@@ -445,6 +474,29 @@ namespace ElveBex.Forms
             Text = AssemblyInfo.Product;
             headerTabControl.ResumeLayout(false);
             ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The controls scale to the message box font. Mono keeps the minimum and maximum sizes as
+        /// designed, which clips a control of fixed size: it grows to hold its scaled parts.
+        /// </summary>
+        private void ScaleControls(Action load)
+        {
+            Font = DialogFormBase.MessageBoxFont;
+            load();
+
+            foreach (var control in Descendants(this).Where(control => !control.MaximumSize.IsEmpty && control.HasChildren && control.Width > 0 && control.Height > 0))
+            {
+                var parts = control.Controls.Cast<Control>().ToList();
+                var factor = new SizeF(Math.Max(1, (float)parts.Max(part => part.Right) / control.Width), Math.Max(1, (float)parts.Max(part => part.Bottom) / control.Height));
+                control.MaximumSize = Size.Round(new SizeF(control.MaximumSize.Width * factor.Width, control.MaximumSize.Height * factor.Height));
+                control.MinimumSize = Size.Round(new SizeF(control.MinimumSize.Width * factor.Width, control.MinimumSize.Height * factor.Height));
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(control => new[] { control }.Concat(Descendants(control)));
         }
 
         /// <summary>

@@ -44,6 +44,8 @@ namespace ElveBex.Forms
         private HeaderLabel headerLabel;
         private HeaderBusyBar headerBusyBar;
         private HeaderTabControl headerTabControl;
+        private TabPage disassemblyAndChecksumsTabPage;
+        private DisassemblyAndChecksums disassemblyAndChecksums;
         private TabPage modulesAndTracesTabPage;
         private ModulesAndTraces modulesAndTraces;
         private TabPage optionsTabPage;
@@ -56,7 +58,7 @@ namespace ElveBex.Forms
             Init();
         }
 
-        private IEnumerable<PanelBase> Panels => new PanelBase[] { options, modulesAndTraces };
+        private IEnumerable<PanelBase> Panels => new PanelBase[] { disassemblyAndChecksums, modulesAndTraces, options };
 
         /// <summary>
         /// The panels and the find dialog of Modules &amp; Traces take the settings named like their
@@ -79,6 +81,7 @@ namespace ElveBex.Forms
             _translationFileReaderComponent.BackgroundWorkerPreCompleted += TranslationFileReaderComponent_BackgroundWorkerPreCompleted;
             _backgroundWorker.AddChild(_updateCheckerComponent);
 
+            disassemblyAndChecksums.InitParentBackgroundWorker(_backgroundWorker);
             options.InitParentBackgroundWorker(_backgroundWorker);
             modulesAndTraces.InitParentBackgroundWorker(options.ZendavoExpertDatenFolderPathChecker);
             options.InitReturnBackgroundWorker(modulesAndTraces.ChassisListReader);
@@ -430,6 +433,8 @@ namespace ElveBex.Forms
             headerLabel = new HeaderLabel();
             headerBusyBar = new HeaderBusyBar();
             headerTabControl = new HeaderTabControl();
+            disassemblyAndChecksumsTabPage = new TabPage();
+            disassemblyAndChecksums = new DisassemblyAndChecksums();
             modulesAndTracesTabPage = new TabPage();
             modulesAndTraces = new ModulesAndTraces();
             optionsTabPage = new TabPage();
@@ -453,6 +458,18 @@ namespace ElveBex.Forms
             headerBusyBar.Dock = DockStyle.Top;
             headerBusyBar.Height = 4;
             headerBusyBar.Name = "headerBusyBar";
+            //
+            // disassemblyAndChecksums
+            //
+            disassemblyAndChecksums.Name = "disassemblyAndChecksums";
+            //
+            // disassemblyAndChecksumsTabPage
+            //
+            disassemblyAndChecksumsTabPage.Controls.Add(disassemblyAndChecksums);
+            disassemblyAndChecksumsTabPage.Name = "disassemblyAndChecksumsTabPage";
+            disassemblyAndChecksumsTabPage.Padding = new Padding(3);
+            disassemblyAndChecksumsTabPage.Text = "Disassembly && Checksums";
+            disassemblyAndChecksumsTabPage.UseVisualStyleBackColor = true;
             //
             // modulesAndTraces
             //
@@ -480,6 +497,7 @@ namespace ElveBex.Forms
             //
             // headerTabControl
             //
+            headerTabControl.Controls.Add(disassemblyAndChecksumsTabPage);
             headerTabControl.Controls.Add(modulesAndTracesTabPage);
             headerTabControl.Controls.Add(optionsTabPage);
             headerTabControl.Dock = DockStyle.Fill;

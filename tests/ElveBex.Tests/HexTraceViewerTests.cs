@@ -31,13 +31,16 @@ namespace ElveBex.Tests
         [Fact]
         public void HexTrace_PutsBytesAtTheirAddressesAndMarksTheSelectedNode()
         {
-            var nodes = Nodes();
+            Ui.Run(() =>
+            {
+                var nodes = Nodes();
 
-            var hexTrace = new HexTrace(nodes, nodes[1].Nodes[0]);
+                var hexTrace = new HexTrace(nodes, nodes[1].Nodes[0]);
 
-            Assert.Equal(new uint[] { 0x10, 0x20 }, hexTrace.Select(line => line.Address));
-            Assert.Equal(@"\cf1 00000010:\cf0  {\ul\cf9\highlight10 01} {\highlight2 12 34}" + Blanks(13) + @"\par" + Environment.NewLine, hexTrace[0].ToString(true));
-            Assert.Equal("00000020:" + Blanks(16) + Environment.NewLine, hexTrace[1].ToString());
+                Assert.Equal(new uint[] { 0x10, 0x20 }, hexTrace.Select(line => line.Address));
+                Assert.Equal(@"\cf1 00000010:\cf0  {\ul\cf9\highlight10 01} {\highlight2 12 34}" + Blanks(13) + @"\par" + Environment.NewLine, hexTrace[0].ToString(true));
+                Assert.Equal("00000020:" + Blanks(16) + Environment.NewLine, hexTrace[1].ToString());
+            });
         }
 
         [Theory]
@@ -47,12 +50,15 @@ namespace ElveBex.Tests
         [InlineData(true, new byte[] { 0xFF, 0x00 }, 2, new byte[] { 0x12, 0x34 }, "00000010: 34")]
         public void HexTrace_ShowsTheCheckedParameterOfAFunction(bool isChecked, byte[] mask, ushort length, byte[] data, string expected)
         {
-            var function = new TraceFunctionListItemMask(isChecked, 0, 0x10, length, mask, 1, "F", string.Empty);
-            function.Nodes.Add(new TraceParameterListItemCustom(data, null));
-            var nodes = new TraceTreeNodeCollection(new TreeView().Nodes);
-            nodes.Add(function);
+            Ui.Run(() =>
+            {
+                var function = new TraceFunctionListItemMask(isChecked, 0, 0x10, length, mask, 1, "F", string.Empty);
+                function.Nodes.Add(new TraceParameterListItemCustom(data, null));
+                var nodes = new TraceTreeNodeCollection(new TreeView().Nodes);
+                nodes.Add(function);
 
-            Assert.Equal(expected, new HexTrace(nodes, null).Single().ToString().TrimEnd());
+                Assert.Equal(expected, new HexTrace(nodes, null).Single().ToString().TrimEnd());
+            });
         }
 
         [Theory]

@@ -18,15 +18,18 @@ namespace ElveBex.Tests
         [InlineData(Right, false)]
         public void ChecksumsAreWrittenInPlace(string text, bool changed)
         {
-            using (var folder = new TestFolder())
+            Ui.Run(() =>
             {
-                var path = folder.WriteText("A.0pa", text);
-                var worker = new NfsChecksumFileReaderWriter();
-                var completed = Workers.Run(worker, () => worker.RunWorker(path, false, false));
+                using (var folder = new TestFolder())
+                {
+                    var path = folder.WriteText("A.0pa", text);
+                    var worker = new NfsChecksumFileReaderWriter();
+                    var completed = Workers.Run(worker, () => worker.RunWorker(path, false, false));
 
-                Assert.Equal(changed, ((NfsChecksumFileReaderWriterResult)completed.Result).ChecksumChanged);
-                Assert.Equal(Right, File.ReadAllText(path));
-            }
+                    Assert.Equal(changed, ((NfsChecksumFileReaderWriterResult)completed.Result).ChecksumChanged);
+                    Assert.Equal(Right, File.ReadAllText(path));
+                }
+            });
         }
 
         [Theory]
@@ -34,16 +37,19 @@ namespace ElveBex.Tests
         [InlineData(null)]
         public void InvalidFilesAreRefused(string text)
         {
-            using (var folder = new TestFolder())
+            Ui.Run(() =>
             {
-                text = text ?? new string('3', 1026) + "\nCRC 0000\n";
-                var path = folder.WriteText("A.0pa", text);
-                var worker = new NfsChecksumFileReaderWriter();
-                var completed = Workers.Run(worker, () => worker.RunWorker(path, false, false));
+                using (var folder = new TestFolder())
+                {
+                    text = text ?? new string('3', 1026) + "\nCRC 0000\n";
+                    var path = folder.WriteText("A.0pa", text);
+                    var worker = new NfsChecksumFileReaderWriter();
+                    var completed = Workers.Run(worker, () => worker.RunWorker(path, false, false));
 
-                Assert.StartsWith("Not a valid NFS file", completed.Exception.Message);
-                Assert.Equal(text, File.ReadAllText(path));
-            }
+                    Assert.StartsWith("Not a valid NFS file", completed.Exception.Message);
+                    Assert.Equal(text, File.ReadAllText(path));
+                }
+            });
         }
     }
 }

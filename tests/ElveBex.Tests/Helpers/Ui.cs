@@ -21,6 +21,7 @@ namespace ElveBex.Tests.Helpers
         {
             var thread = new Thread(() =>
             {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 foreach (var action in Queue.GetConsumingEnumerable())
                     action();
             }) { IsBackground = true };

@@ -92,6 +92,32 @@ namespace ElveBex.Tests
         }
 
         /// <summary>
+        /// A wrong NFS checksum is written in place after confirmation; right ones need no change;
+        /// a file with a 00 byte is refused.
+        /// </summary>
+        [Theory]
+        [InlineData("3132333435\nCRC 0000\n", "Updated checksum(s) in NFS file", "3132333435\nCRC A455\n")]
+        [InlineData("3132333435\nCRC A455\n", "No changes were required to NFS file", "3132333435\nCRC A455\n")]
+        [InlineData("3132333435\nCRC 0000\n\0", "An error occurred while updating", "3132333435\nCRC 0000\n\0")]
+        public void ChecksNfsChecksums(string text, string logged, string expected)
+        {
+            using (var folder = new TestFolder())
+            {
+                var nfs = folder.WriteText("X.0pa", text);
+
+                WithPanel((panel, isLogged) =>
+                {
+                    if (expected != text)
+                        AnswerDialogs(true);
+                    panel.Find<OpenFilePathTextBox>("nfsChecksumPathTextBox").CheckPath(nfs);
+                    Ui.WaitFor(() => isLogged(logged));
+                });
+
+                Assert.Equal(expected, File.ReadAllText(nfs));
+            }
+        }
+
+        /// <summary>
         /// Runs the action on the panel of a freshly started main window, with the window's log.
         /// </summary>
         private static void WithPanel(Action<DisassemblyAndChecksums, Func<string, bool>> action)

@@ -44,7 +44,7 @@ namespace ElveBex.Tests
                 WithPanel((panel, logged) =>
                 {
                     panel.TextExportFolderPath = Path.GetDirectoryName(text);
-                    AnswerDialogs(chassisConfiguration ? new[] { true } : new[] { true, true });
+                    Ui.AnswerDialogs(chassisConfiguration ? new[] { true } : new[] { true, true });
                     panel.Find<OpenFilePathTextBox>("datenPathTextBox").CheckPath(daten);
                     Ui.WaitFor(() => logged("Successfully written disassembled DATEN file"));
                 });
@@ -64,7 +64,7 @@ namespace ElveBex.Tests
                 WithPanel((panel, logged) =>
                 {
                     panel.ZendavoExpertDatenFolderPath = Path.GetDirectoryName(daten);
-                    AnswerDialogs(true);
+                    Ui.AnswerDialogs(true);
                     panel.Find<OpenFilePathTextBox>("disassembledDatenPathTextBox").CheckPath(text);
                     Ui.WaitFor(() => logged("Successfully written DATEN file"));
                 });
@@ -82,7 +82,7 @@ namespace ElveBex.Tests
 
                 WithPanel((panel, logged) =>
                 {
-                    AnswerDialogs(true);
+                    Ui.AnswerDialogs(true);
                     panel.Find<OpenFilePathTextBox>("zstChecksumPathTextBox").CheckPath(zst);
                     Ui.WaitFor(() => logged("Updated checksum"));
                 });
@@ -108,7 +108,7 @@ namespace ElveBex.Tests
                 WithPanel((panel, isLogged) =>
                 {
                     if (expected != text)
-                        AnswerDialogs(true);
+                        Ui.AnswerDialogs(true);
                     panel.Find<OpenFilePathTextBox>("nfsChecksumPathTextBox").CheckPath(nfs);
                     Ui.WaitFor(() => isLogged(logged));
                 });
@@ -128,29 +128,6 @@ namespace ElveBex.Tests
                 action(main.Find<DisassemblyAndChecksums>("disassemblyAndChecksums"), text => main.Log().Any(line => line.StartsWith(text)));
                 main.Close();
             });
-        }
-
-        /// <summary>
-        /// Answers the next modal dialogs (file dialogs included) in turn with their accept (true)
-        /// or cancel button, as a user would.
-        /// </summary>
-        private static void AnswerDialogs(params bool[] answers)
-        {
-            var next = 0;
-            Form answered = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != answered);
-                if (dialog == null)
-                    return;
-
-                answered = dialog;
-                (answers[next++] ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
-                if (next == answers.Length)
-                    timer.Dispose();
-            };
-            timer.Start();
         }
 
         #endregion

@@ -125,7 +125,7 @@ namespace ElveBex.Tests
                 Assert.Contains(button.ContextMenu.MenuItems.Cast<MenuItem>(), item => item.Name == menuItem);
 
                 panel.TextExportFolderPath = folder.Path;
-                AnswerDialogs(true);
+                Ui.AnswerDialogs(true);
                 button.OnContextMenuItemClick(new ContextMenuItemClickEventArgs(menuItem));
                 var path = Path.Combine(folder.Path, "CH-MOD.C01-ModuleFunctions.txt");
                 Ui.WaitFor(() => File.Exists(path) && panel.Enabled);
@@ -194,7 +194,7 @@ namespace ElveBex.Tests
             WithPanel(false, (main, panel, folder) =>
             {
                 var manipulationFile = folder.WriteText("WORK/FSW_PSW.MAN", "NEBEL");
-                AnswerDialogs(answer);
+                Ui.AnswerDialogs(answer);
                 main.Close();
 
                 Assert.Equal(length, new FileInfo(manipulationFile).Length);
@@ -248,28 +248,6 @@ namespace ElveBex.Tests
             var tree = panel.Find<TraceTreeView>("traceTreeView");
             Ui.WaitFor(() => tree.Nodes.Count > 0);
             return tree;
-        }
-
-        /// <summary>
-        /// Answers the next modal dialogs in turn with their accept (true) or cancel button.
-        /// </summary>
-        private static void AnswerDialogs(params bool[] answers)
-        {
-            var next = 0;
-            Form answered = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != answered);
-                if (dialog == null)
-                    return;
-
-                answered = dialog;
-                (answers[next++] ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
-                if (next == answers.Length)
-                    timer.Dispose();
-            };
-            timer.Start();
         }
     }
 }

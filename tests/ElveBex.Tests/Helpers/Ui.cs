@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -61,6 +62,29 @@ namespace ElveBex.Tests.Helpers
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Answers the next modal dialogs (file dialogs included) in turn with their accept (true)
+        /// or cancel button, as a user would.
+        /// </summary>
+        public static void AnswerDialogs(params bool[] answers)
+        {
+            var next = 0;
+            Form answered = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != answered);
+                if (dialog == null)
+                    return;
+
+                answered = dialog;
+                (answers[next++] ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
+                if (next == answers.Length)
+                    timer.Dispose();
+            };
+            timer.Start();
         }
 
         /// <summary>

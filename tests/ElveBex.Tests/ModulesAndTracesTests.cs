@@ -13,6 +13,7 @@ using ElveBex.Components.TraceEditor;
 using ElveBex.Forms;
 using ElveBex.Panels;
 using ElveBex.Tests.Helpers;
+using static ElveBex.Tests.Helpers.ModulesAndTracesPanel;
 using Xunit;
 
 namespace ElveBex.Tests
@@ -200,54 +201,6 @@ namespace ElveBex.Tests
                 Assert.Equal(length, new FileInfo(manipulationFile).Length);
                 return null;
             });
-        }
-
-        /// <summary>
-        /// Starts the main window on a data folder (with a second module MOD2.C01 if asked), chooses
-        /// its DATEN folder in Options and runs the action on the Modules &amp; Traces tab; the
-        /// action returns the window to close.
-        /// </summary>
-        private static void WithPanel(bool twoModules, Func<Main, ModulesAndTraces, TestFolder, Main> action)
-        {
-            Ui.Run(() =>
-            {
-                using (var folder = new TestFolder())
-                {
-                    var daten = DataFolder.Write(folder);
-                    Directory.CreateDirectory(Path.Combine(folder.Path, "WORK"));
-                    if (twoModules)
-                        File.Copy(daten + "CH/MOD.C01", daten + "CH/MOD2.C01");
-
-                    var main = MainWindow.Start("/reset");
-                    main.Find<TabControl>("headerTabControl").SelectedTab = main.Find<TabPage>("modulesAndTracesTabPage");
-                    var panel = main.Find<ModulesAndTraces>("modulesAndTraces");
-                    main.Find<OpenFolderPathTextBox>("zendavoExpertDatenFolderPathOpenFolderPathTextBox").CheckPath(daten);
-                    Ui.WaitFor(() => Chassis(panel).IsSetList);
-
-                    main = action(main, panel, folder);
-                    main?.Close();
-                }
-            });
-        }
-
-        private static ChassisListDropDown Chassis(ModulesAndTraces panel) => panel.Find<ChassisListDropDown>("chassisListDropDown");
-
-        private static ModuleListDropDown Modules(ModulesAndTraces panel) => panel.Find<ModuleListDropDown>("moduleListDropDown");
-
-        private static MenuButton Menu(ModulesAndTraces panel, string name) => panel.Find<MenuButton>(name);
-
-        /// <summary>
-        /// Picks chassis CH and then the module (the first one if null), and waits for its functions
-        /// in the tree.
-        /// </summary>
-        private static TraceTreeView PickModule(ModulesAndTraces panel, string module)
-        {
-            Chassis(panel).ListItem = Chassis(panel).GetListItem("CH") as Classes.Chassis.ChassisListItem;
-            Ui.WaitFor(() => Modules(panel).IsSetList && !Modules(panel).ReadOnly);
-            Modules(panel).ListItem = Modules(panel).GetListItem(module ?? "MOD.C01") as Classes.Modules.ModuleListItem;
-            var tree = panel.Find<TraceTreeView>("traceTreeView");
-            Ui.WaitFor(() => tree.Nodes.Count > 0);
-            return tree;
         }
     }
 }

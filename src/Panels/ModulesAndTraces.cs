@@ -1210,8 +1210,7 @@ namespace ElveBex.Panels
                 this.traceDetailsPanel.Clear();
                 this.traceTreeView.Clear();
                 TraceFile1OpenFilePathTextBox_ReadOnly(true);
-                // Trace 2 is unlocked here while trace 1 is locked.
-                TraceFile2OpenFilePathTextBox_ReadOnly(false);
+                TraceFile2OpenFilePathTextBox_ReadOnly(true);
             }
         }
 

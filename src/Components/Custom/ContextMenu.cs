@@ -141,7 +141,7 @@ namespace ElveBex.Components.Custom
 
             // For a list entry the event carries the parent's name plus the entry's position, for
             // example ("Sort", 1); other items carry only their own name.
-            OnContextMenuItemClick(menuItem.Parent != null
+            OnContextMenuItemClick(menuItem.Parent is MenuItem
                                        ? new ContextMenuItemClickEventArgs(menuItem.Parent.Name, menuItem.Index)
                                        : new ContextMenuItemClickEventArgs(menuItem.Name));
         }

@@ -260,11 +260,15 @@ namespace ElveBex.Components.TraceEditor
             }
         }
 
+        /// <summary>
+        /// The owner is cleared last: Mono moves the selection while the node still has its parent,
+        /// and the handlers of that move read the node's Index.
+        /// </summary>
         public void Remove(TraceTreeNode treeNode)
         {
-            treeNode.SetNodes(null);
             Nodes.Remove(treeNode);
             VisibleNodes.Remove(treeNode);
+            treeNode.SetNodes(null);
         }
 
         public virtual void RemoveAt(int index)

@@ -581,10 +581,14 @@ namespace ElveBex.Components.TraceEditor {
 
         //**************************************************************************
         /// <summary>
-        /// Enables the toolstips to function properly on top of the usercontrol
+        /// Enables the toolstips to function properly on top of the usercontrol; the window style
+        /// calls of user32.dll are there on Windows alone.
         /// </summary>
         //**************************************************************************
         private void FixToolTips() {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
+                return;
+            }
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
             // The style is read once, and both writes below derive from this value. The first

@@ -577,8 +577,7 @@ namespace ElveBex.Panels
             this.trace1FunctionListReaderComponent.AddChild(this.fswPswTrace1FunctionListWriterComponent);
             this.trace1FunctionListReaderComponent.AddChild(this.nettodataTrace1FunctionListWriterComponent);
             this.trace1FunctionListReaderComponent.AddChild(this.differenceFunctionListReaderComponent);
-            // Trace 2's file checker is not a child of the chassis list reader, unlike trace 1;
-            // trace 2 gets reset through the function list instead.
+            this.traceFile2OpenFilePathTextBox.PathChecker.AddChild(this.fswPswNettodataTrace2ListReaderComponent);
             this.fswPswNettodataTrace2ListReaderComponent.AddChild(this.trace2FunctionListReaderComponent);
             this.trace2FunctionListReaderComponent.AddChild(this.differenceFunctionListReaderComponent);
             this.differenceFunctionListReaderComponent.AddChild(this.differenceFunctionListWriterComponent);
@@ -1809,7 +1808,7 @@ namespace ElveBex.Panels
                 {
                     // The trace 2 browse dialog starts in trace 1's location until trace 2 has its
                     // own path.
-                    this.traceFile2OpenFilePathTextBox.InitialPath = TraceFile1Path;
+                    this.traceFile2OpenFilePathTextBox.InitialPath = Path.GetDirectoryName(TraceFile1Path);
                 }
                 
                 Trace1FilePathRead();
@@ -3874,6 +3873,9 @@ namespace ElveBex.Panels
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // Mono disposes no owned form with its owner, so the hex trace viewer is disposed
+                // here and closes with the main window.
+                _hexTraceViewer?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -585,6 +585,10 @@ namespace ElveBex.Components.TraceEditor {
         /// </summary>
         //**************************************************************************
         private void FixToolTips() {
+            // SetWindowLong is in user32.dll on Windows alone; elsewhere the style is left as it is.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
+                return;
+            }
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
             // The style is read once, and both writes below derive from this value. The first

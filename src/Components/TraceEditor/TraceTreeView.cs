@@ -1599,6 +1599,11 @@ namespace ElveBex.Components.TraceEditor {
                     var isSelected = parameterNode.IsSelected;
                     var hidden = parameterNode.Hidden;
                     listItem.SetBackColor(parameterNode.GetBackColor());
+                    // The selection leaves the node while it is still in the tree, so that
+                    // BeforeSelect can commit pending edits to it.
+                    if (isSelected) {
+                        SelectedNode = functionNode;
+                    }
                     functionNode.Nodes.RemoveAt(i);
                     // The replacement goes in at the same index, so multi-word pairs stay aligned
                     // by index and i remains valid for the loop.

@@ -3875,6 +3875,11 @@ namespace ElveBex.Panels
             {
                 components.Dispose();
             }
+            // The find dialog only hides when closed; it goes with the panel and its window.
+            if (disposing)
+            {
+                _traceEditorFind?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

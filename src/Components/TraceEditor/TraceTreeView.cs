@@ -587,6 +587,10 @@ namespace ElveBex.Components.TraceEditor {
         private void FixToolTips() {
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
+            // Mono's window emulation has no SetWindowLong; its tree keeps its tooltips as they are.
+            if (Type.GetType("Mono.Runtime") != null) {
+                return;
+            }
             // The style is read once, and both writes below derive from this value. The first
             // write sets TVS_NOTOOLTIPS if it is not already set. The second write clears it. This
             // toggle runs on every SetNodes call.

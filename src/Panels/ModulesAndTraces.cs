@@ -3877,6 +3877,11 @@ namespace ElveBex.Panels
                 // here and closes with the main window.
                 _hexTraceViewer?.Dispose();
             }
+            // The find dialog only hides when closed; it goes with the panel and its window.
+            if (disposing)
+            {
+                _traceEditorFind?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

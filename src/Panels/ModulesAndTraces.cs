@@ -3873,14 +3873,13 @@ namespace ElveBex.Panels
             if (disposing && (components != null))
             {
                 components.Dispose();
-                // Mono disposes no owned form with its owner, so the hex trace viewer is disposed
-                // here and closes with the main window.
-                _hexTraceViewer?.Dispose();
             }
-            // The find dialog only hides when closed; it goes with the panel and its window.
+            // The find dialog and the hex trace viewer only hide when closed; they go with the
+            // panel and its window.
             if (disposing)
             {
                 _traceEditorFind?.Dispose();
+                _hexTraceViewer?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -585,10 +585,6 @@ namespace ElveBex.Components.TraceEditor {
         /// </summary>
         //**************************************************************************
         private void FixToolTips() {
-            // SetWindowLong is in user32.dll on Windows alone; elsewhere the style is left as it is.
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
-                return;
-            }
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
             // Mono's window emulation has no SetWindowLong; its tree keeps its tooltips as they are.

@@ -577,8 +577,7 @@ namespace ElveBex.Panels
             this.trace1FunctionListReaderComponent.AddChild(this.fswPswTrace1FunctionListWriterComponent);
             this.trace1FunctionListReaderComponent.AddChild(this.nettodataTrace1FunctionListWriterComponent);
             this.trace1FunctionListReaderComponent.AddChild(this.differenceFunctionListReaderComponent);
-            // Trace 2's file checker is not a child of the chassis list reader, unlike trace 1;
-            // trace 2 gets reset through the function list instead.
+            this.traceFile2OpenFilePathTextBox.PathChecker.AddChild(this.fswPswNettodataTrace2ListReaderComponent);
             this.fswPswNettodataTrace2ListReaderComponent.AddChild(this.trace2FunctionListReaderComponent);
             this.trace2FunctionListReaderComponent.AddChild(this.differenceFunctionListReaderComponent);
             this.differenceFunctionListReaderComponent.AddChild(this.differenceFunctionListWriterComponent);
@@ -1808,7 +1807,7 @@ namespace ElveBex.Panels
                 {
                     // The trace 2 browse dialog starts in trace 1's location until trace 2 has its
                     // own path.
-                    this.traceFile2OpenFilePathTextBox.InitialPath = TraceFile1Path;
+                    this.traceFile2OpenFilePathTextBox.InitialPath = Path.GetDirectoryName(TraceFile1Path);
                 }
                 
                 Trace1FilePathRead();
@@ -3873,6 +3872,13 @@ namespace ElveBex.Panels
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The find dialog and the hex trace viewer only hide when closed; they go with the
+            // panel and its window.
+            if (disposing)
+            {
+                _traceEditorFind?.Dispose();
+                _hexTraceViewer?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -591,6 +591,10 @@ namespace ElveBex.Components.TraceEditor {
             }
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
+            // Mono's window emulation has no SetWindowLong; its tree keeps its tooltips as they are.
+            if (Type.GetType("Mono.Runtime") != null) {
+                return;
+            }
             // The style is read once, and both writes below derive from this value. The first
             // write sets TVS_NOTOOLTIPS if it is not already set. The second write clears it. This
             // toggle runs on every SetNodes call.
@@ -1603,6 +1607,11 @@ namespace ElveBex.Components.TraceEditor {
                     var isSelected = parameterNode.IsSelected;
                     var hidden = parameterNode.Hidden;
                     listItem.SetBackColor(parameterNode.GetBackColor());
+                    // The selection leaves the node while it is still in the tree, so that
+                    // BeforeSelect can commit pending edits to it.
+                    if (isSelected) {
+                        SelectedNode = functionNode;
+                    }
                     functionNode.Nodes.RemoveAt(i);
                     // The replacement goes in at the same index, so multi-word pairs stay aligned
                     // by index and i remains valid for the loop.

@@ -581,14 +581,10 @@ namespace ElveBex.Components.TraceEditor {
 
         //**************************************************************************
         /// <summary>
-        /// Enables the toolstips to function properly on top of the usercontrol; the window style
-        /// calls of user32.dll are there on Windows alone.
+        /// Enables the toolstips to function properly on top of the usercontrol
         /// </summary>
         //**************************************************************************
         private void FixToolTips() {
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
-                return;
-            }
             const int GWL_STYLE = -16;
             const int TVS_NOTOOLTIPS = 0x80;
             // Mono's window emulation has no SetWindowLong; its tree keeps its tooltips as they are.

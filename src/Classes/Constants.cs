@@ -130,6 +130,13 @@ namespace ElveBex.Classes
         public const string ZendavoExpertDatenFolderPathMostRecentlyUsed = "ZendavoExpertDatenFolderPathMostRecentlyUsed";
         public const string DefaultZendavoExpertDatenFolderPathMostRecentlyUsed = "";
 
+        public const string ZendavoExpertWorkFolderPathFromIni = "ZendavoExpertWorkFolderPathFromIni";
+        /// <summary>
+        /// The work folder is the DATEN folder's sibling WORK unless this takes WORKING_DIR of
+        /// CFGDAT\COAPI.INI; the setting has no control and is changed in the settings store.
+        /// </summary>
+        public const bool DefaultZendavoExpertWorkFolderPathFromIni = false;
+
         public const string NfsDataFolderPath = "NfsDataFolderPath";
         public const string DefaultNfsDataFolderPath = @"C:\EC-APPS\NFS\DATA\";
 

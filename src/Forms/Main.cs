@@ -116,6 +116,7 @@ namespace ElveBex.Forms
             AddSetting(Constants.MostRecentlyUsed, Constants.DefaultMostRecentlyUsed);
             AddSetting(Constants.ZendavoExpertDatenFolderPath, Constants.DefaultZendavoExpertDatenFolderPath);
             AddSetting(Constants.ZendavoExpertDatenFolderPathMostRecentlyUsed, Constants.DefaultZendavoExpertDatenFolderPathMostRecentlyUsed);
+            AddSetting(Constants.ZendavoExpertWorkFolderPathFromIni, Constants.DefaultZendavoExpertWorkFolderPathFromIni);
             AddSetting(Constants.NfsDataFolderPath, Constants.DefaultNfsDataFolderPath);
             AddSetting(Constants.TraceFile1Path, Constants.DefaultTraceFile1Path);
             AddSetting(Constants.TraceFile1PathMostRecentlyUsed, Constants.DefaultTraceFile1PathMostRecentlyUsed);

@@ -529,20 +529,22 @@ namespace ElveBex.Forms
         }
 
         /// <summary>
-        /// The controls scale to the message box font. Mono keeps the minimum and maximum sizes as
-        /// designed, which clips a control of fixed size: it grows to hold its scaled parts.
+        /// The controls scale to the message box font. Mono scales the parts of a user control once
+        /// more than the control itself, and keeps minimum and maximum sizes as designed, which
+        /// clips the parts: such a control grows to hold them.
         /// </summary>
         private void ScaleControls(Action load)
         {
             Font = DialogFormBase.MessageBoxFont;
             load();
 
-            foreach (var control in Descendants(this).Where(control => !control.MaximumSize.IsEmpty && control.HasChildren && control.Width > 0 && control.Height > 0))
+            foreach (var control in Descendants(this).OfType<UserControl>().Where(control => control.HasChildren && control.Width > 0 && control.Height > 0))
             {
                 var parts = control.Controls.Cast<Control>().ToList();
                 var factor = new SizeF(Math.Max(1, (float)parts.Max(part => part.Right) / control.Width), Math.Max(1, (float)parts.Max(part => part.Bottom) / control.Height));
                 control.MaximumSize = Size.Round(new SizeF(control.MaximumSize.Width * factor.Width, control.MaximumSize.Height * factor.Height));
                 control.MinimumSize = Size.Round(new SizeF(control.MinimumSize.Width * factor.Width, control.MinimumSize.Height * factor.Height));
+                control.Size = Size.Round(new SizeF(control.Width * factor.Width, control.Height * factor.Height));
             }
         }
 

@@ -104,7 +104,7 @@ namespace ElveBex.Tests
                 Assert.StartsWith("00000010: 01 12 34 ", hexText.Text);
 
                 tree.SelectedNode = (TraceTreeNode)tree.Nodes.Cast<TreeNode>().Single(node => node.Text == "LICHT_AUTO").Nodes[1];
-                KeyDown(typeof(TreeView), tree, Keys.Space);
+                Press(tree, Keys.Space);
                 Assert.StartsWith("00000010: 00 12 34 ", hexText.Text);
 
                 hexText.SelectionStart = hexText.Text.IndexOf("34");
@@ -115,9 +115,9 @@ namespace ElveBex.Tests
                 Assert.Equal(new[] { false, true, true }, hexTrace[0].Take(3).Select(lineByte => lineByte.HasSelected));
 
                 tree.Focus();
-                KeyDown(typeof(Form), main, Keys.Control | Keys.H);
+                Press(main, Keys.Control | Keys.H);
                 Assert.False(viewer.Visible);
-                KeyDown(typeof(Form), main, Keys.Control | Keys.H);
+                Press(main, Keys.Control | Keys.H);
                 Assert.True(viewer.Visible);
                 traceBox.OnButtonContextMenuItemClick(new ContextMenuItemClickEventArgs("MenuItemTrace1FilePathClear"));
                 Ui.WaitFor(() => tree.Mode == TraceTreeViewModes.Module);
@@ -138,9 +138,5 @@ namespace ElveBex.Tests
             Ui.WaitFor(() => Menu(panel, "trace1FunctionsMenuButton").Enabled);
         }
 
-        private static void KeyDown(Type type, Control control, Keys keys)
-        {
-            type.GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(keys) });
-        }
     }
 }

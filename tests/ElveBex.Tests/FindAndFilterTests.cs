@@ -31,7 +31,7 @@ namespace ElveBex.Tests
         {
             WithPanel(true, (main, panel, folder) =>
             {
-                var tree = LoadTrace(panel, folder, DataFolder.FswPswTrace);
+                var tree = LoadTrace(panel, folder.WriteText("FSW_PSW.TRC", DataFolder.FswPswTrace));
                 var find = panel.TraceEditorFind;
                 main.Left = 0;
                 panel.ShortcutKey(tree, new KeyEventArgs(Keys.Control | Keys.F));
@@ -75,7 +75,7 @@ namespace ElveBex.Tests
         {
             WithPanel(true, (main, panel, folder) =>
             {
-                var tree = LoadTrace(panel, folder, DataFolder.FswPswTrace);
+                var tree = LoadTrace(panel, folder.WriteText("FSW_PSW.TRC", DataFolder.FswPswTrace));
                 var find = panel.TraceEditorFind;
                 panel.ShortcutKey(tree, new KeyEventArgs(Keys.Control | Keys.F));
                 find.FindTarget = target;
@@ -124,7 +124,7 @@ namespace ElveBex.Tests
             WithPanel(true, (main, panel, folder) =>
             {
                 DataFolder.Write(folder, LichtAutoOnly);
-                var tree = LoadTrace(panel, folder, "LICHT_AUTO\n  aktiv\n", "MOD2.C01");
+                var tree = LoadTrace(panel, folder.WriteText("FSW_PSW.TRC", "LICHT_AUTO\n  aktiv\n"), "MOD2.C01");
                 panel.ShortcutKey(tree, new KeyEventArgs(Keys.Control | Keys.Shift | Keys.T));
                 Ui.WaitFor(() => tree.Mode == TraceTreeViewModes.FswPsw && tree.Nodes.Count == 2);
 
@@ -162,25 +162,6 @@ namespace ElveBex.Tests
                 Assert.Equal("Module MOD.C01 MOD2.C01 MOD.C01", ModuleList(panel));
                 return main;
             });
-        }
-
-        /// <summary>
-        /// Picks the module (the first one if null) and loads the trace as trace 1.
-        /// </summary>
-        private static TraceTreeView LoadTrace(ModulesAndTraces panel, TestFolder folder, string trace, string module = null)
-        {
-            var tree = PickModule(panel, module);
-            panel.Find<OpenFilePathTextBox>("traceFile1OpenFilePathTextBox").CheckPath(folder.WriteText("FSW_PSW.TRC", trace));
-            Ui.WaitFor(() => tree.Mode == TraceTreeViewModes.FswPsw && tree.Nodes.Count > 0);
-            return tree;
-        }
-
-        /// <summary>
-        /// A key pressed in a control of the find dialog.
-        /// </summary>
-        private static void Press(Control control, Keys keys)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(keys) });
         }
 
         private static string[] Shown(TraceTreeView tree)

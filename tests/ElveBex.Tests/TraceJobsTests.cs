@@ -40,14 +40,6 @@ namespace ElveBex.Tests
         }
 
         /// <summary>
-        /// A key press on the control, as the user gives it.
-        /// </summary>
-        private static void Press(Control control, Keys keys)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(keys) });
-        }
-
-        /// <summary>
         /// Opens the menu as its button does and clicks the named item (an entry of a list item as
         /// "Name_index"), which must be offered and enabled.
         /// </summary>
@@ -58,17 +50,6 @@ namespace ElveBex.Tests
             Assert.True(menuItem.Enabled, item);
             menuItem.PerformClick();
             menu.GetType().GetMethod("OnCollapse", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// Picks the module and loads the trace as trace 1; returns the tree once it shows the trace.
-        /// </summary>
-        private static TraceTreeView LoadTrace(ModulesAndTraces panel, string path)
-        {
-            var tree = PickModule(panel, null);
-            TraceBox(panel, 1).CheckPath(path);
-            Ui.WaitFor(() => Menu(panel, "trace1FunctionsMenuButton").Enabled);
-            return tree;
         }
 
         /// <summary>

@@ -77,9 +77,7 @@ namespace ElveBex.Tests
         /// </summary>
         private static TraceTreeView AddParameterToTrace(ModulesAndTraces panel, TestFolder folder)
         {
-            var tree = PickModule(panel, null);
-            panel.Find<OpenFilePathTextBox>("traceFile1OpenFilePathTextBox").CheckPath(folder.WriteText("FSW_PSW.TRC", DataFolder.FswPswTrace));
-            Ui.WaitFor(() => tree.Mode == TraceTreeViewModes.FswPsw && tree.Nodes.Count > 0);
+            var tree = LoadTrace(panel, folder.WriteText("FSW_PSW.TRC", DataFolder.FswPswTrace));
             tree.SelectedNode = (TraceTreeNode)tree.Nodes.Cast<TreeNode>().Single(node => node.Text.StartsWith("LICHT_AUTO"));
             tree.ContextMenu.OnContextMenuItemClick(new ContextMenuItemClickEventArgs("MenuItemAddFswPswParameter"));
             return tree;

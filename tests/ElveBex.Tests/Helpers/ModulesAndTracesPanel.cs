@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using ElveBex.Components.Custom;
 using ElveBex.Components.ListDropDown;
@@ -61,6 +62,26 @@ namespace ElveBex.Tests.Helpers
             var tree = panel.Find<TraceTreeView>("traceTreeView");
             Ui.WaitFor(() => tree.Nodes.Count > 0);
             return tree;
+        }
+
+        /// <summary>
+        /// Picks the module (the first one if null) and loads the trace as trace 1; returns the tree
+        /// once it shows the trace.
+        /// </summary>
+        public static TraceTreeView LoadTrace(ModulesAndTraces panel, string path, string module = null)
+        {
+            var tree = PickModule(panel, module);
+            panel.Find<OpenFilePathTextBox>("traceFile1OpenFilePathTextBox").CheckPath(path);
+            Ui.WaitFor(() => Menu(panel, "trace1FunctionsMenuButton").Enabled);
+            return tree;
+        }
+
+        /// <summary>
+        /// A key press on the control, as the user gives it.
+        /// </summary>
+        public static void Press(Control control, Keys keys)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(keys) });
         }
     }
 }

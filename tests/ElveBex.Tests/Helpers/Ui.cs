@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.ExceptionServices;
@@ -30,6 +31,11 @@ namespace ElveBex.Tests.Helpers
             thread.Start();
         }
 
+        /// <summary>
+        /// The dialog answerers of the running test; they end with it.
+        /// </summary>
+        private static readonly List<System.Windows.Forms.Timer> DialogAnswerers = new List<System.Windows.Forms.Timer>();
+
         public static void Run(Action action)
         {
             Exception exception = null;
@@ -39,7 +45,12 @@ namespace ElveBex.Tests.Helpers
                 {
                     try { action(); }
                     catch (Exception e) { exception = e; }
-                    finally { done.Set(); }
+                    finally
+                    {
+                        DialogAnswerers.ForEach(timer => timer.Dispose());
+                        DialogAnswerers.Clear();
+                        done.Set();
+                    }
                 });
                 done.Wait();
             }
@@ -73,6 +84,7 @@ namespace ElveBex.Tests.Helpers
             var next = 0;
             Form answered = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            DialogAnswerers.Add(timer);
             timer.Tick += (sender, e) =>
             {
                 var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != answered);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ElveBex.Forms
@@ -11,20 +12,19 @@ namespace ElveBex.Forms
     {
         protected MessageDialog(string title, string message, string okText, string cancelText = null)
         {
-            var label = new Label { Location = new Point(12, 12), Size = new Size(344, 60), Text = message };
-            var okButton = new Button { DialogResult = DialogResult.OK, Location = new Point(cancelText == null ? 281 : 200, 80), Size = new Size(75, 23), Text = okText };
+            var label = new Label { AutoSize = true, Location = new Point(12, 12), MaximumSize = new Size(344, 0), MinimumSize = new Size(344, 60), Text = message };
+            var okButton = new Button { AutoSize = true, DialogResult = DialogResult.OK, MinimumSize = new Size(75, 23), Text = okText };
 
             Controls.Add(okButton);
             AcceptButton = okButton;
             if (cancelText != null)
             {
-                var cancelButton = new Button { DialogResult = DialogResult.Cancel, Location = new Point(281, 80), Size = new Size(75, 23), Text = cancelText };
+                var cancelButton = new Button { AutoSize = true, DialogResult = DialogResult.Cancel, MinimumSize = new Size(75, 23), Text = cancelText };
                 Controls.Add(cancelButton);
                 CancelButton = cancelButton;
             }
 
             Controls.Add(label);
-            ClientSize = new Size(368, 112);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
@@ -34,6 +34,17 @@ namespace ElveBex.Forms
             Text = title;
 
             InitializeDialog(false);
+
+            // At the dialog's font the message wraps in a label grown to hold it, and the buttons
+            // grown to hold their captions stand below it on the right, Cancel last.
+            var right = label.Right;
+            foreach (var button in Controls.OfType<Button>().Reverse())
+            {
+                button.Location = new Point(right - button.Width, label.Bottom + 8);
+                right = button.Left - 6;
+            }
+
+            ClientSize = new Size(368, okButton.Bottom + 9);
         }
     }
 }

@@ -330,12 +330,13 @@ namespace ElveBex.Panels {
     }
 
     public string CustomTextFileViewerArguments {
-      get => customTextFileViewerArgumentsLabelTextBox.Text;
+      get => _customTextFileViewerArguments;
       set {
-        // The value is compared with the text box itself, so the text box is the only store for
-        // the arguments.
-        if (customTextFileViewerArgumentsLabelTextBox.Text != value) {
-          customTextFileViewerArgumentsLabelTextBox.Text = value;
+        // The value is compared with the last one handed on, not with the text box, so that
+        // arguments typed into the box are handed on when it is left.
+        customTextFileViewerArgumentsLabelTextBox.Text = value;
+        if (_customTextFileViewerArguments != value) {
+          _customTextFileViewerArguments = value;
           OnSettingUpdated(nameof(CustomTextFileViewerArguments), value);
         }
       }
@@ -683,6 +684,7 @@ namespace ElveBex.Panels {
     private int _mostRecentlyUsed;
     private string _textExportFolderPath;
     private string _customTextFileViewerPath;
+    private string _customTextFileViewerArguments;
 
     private IContainer components;
     private GroupBox generalGroupBox;

@@ -53,6 +53,32 @@ namespace ElveBex.Tests
             }
         }
 
+        /// <summary>
+        /// A message dialog, shown as the program shows it, holds its whole message and button
+        /// captions.
+        /// </summary>
+        [Fact]
+        public void MessageDialogShowsItsWholeTextAndCaptions()
+        {
+            Ui.Run(() =>
+            {
+                using (var dialog = new Forms.NoChassisConfigurationFileFound())
+                {
+                    var cutOff = new string[0];
+                    dialog.Shown += (sender, e) =>
+                    {
+                        cutOff = dialog.Controls.Cast<Control>().Where(control => control is Label
+                            ? control.GetPreferredSize(new System.Drawing.Size(control.Width, 0)).Height > control.Height
+                            : TextRenderer.MeasureText(control.Text, control.Font).Width >= control.Width || !dialog.ClientRectangle.Contains(control.Bounds)).Select(control => control.Text).ToArray();
+                        dialog.Close();
+                    };
+                    dialog.ShowDialog();
+
+                    Assert.Empty(cutOff);
+                }
+            });
+        }
+
         [Fact]
         public void AssemblesDisassembledFileToItsBytes()
         {

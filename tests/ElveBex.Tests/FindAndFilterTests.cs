@@ -65,6 +65,29 @@ namespace ElveBex.Tests
         }
 
         /// <summary>
+        /// An older remembered entry, typed again, is found by Find Next and moves to the top.
+        /// </summary>
+        [Fact]
+        public void FindNextFindsAnOlderRememberedEntry()
+        {
+            WithPanel(false, (main, panel, folder) =>
+            {
+                var tree = LoadTrace(panel, folder.WriteText("FSW_PSW.TRC", DataFolder.FswPswTrace));
+                var find = panel.TraceEditorFind;
+                panel.ShortcutKey(tree, new KeyEventArgs(Keys.Control | Keys.F));
+                foreach (var text in new[] { "HUPE_TON", "LICHT_AUTO", "HUPE_TON" })
+                {
+                    find.FindKeywordText = text;
+                    find.Find<Button>("findNextButton").PerformClick();
+                    Assert.Equal(text, tree.SelectedNode.Text);
+                }
+
+                Assert.Equal("HUPE_TON" + Environment.NewLine + "LICHT_AUTO", find.FindKeywordLast);
+                return main;
+            });
+        }
+
+        /// <summary>
         /// Data, address and order option are found and filtered in the trace as keywords are.
         /// </summary>
         [Theory]

@@ -53,6 +53,31 @@ namespace ElveBex.Tests
         }
 
         /// <summary>
+        /// Text file viewer arguments typed into Options are handed to the log when the box is
+        /// left.
+        /// </summary>
+        [Fact]
+        public void TextFileViewerArgumentsTakeEffectWhenLeft()
+        {
+            Ui.Run(() =>
+            {
+                using (var folder = new TestFolder())
+                {
+                    var main = MainWindow.Start("/reset");
+                    var options = main.Find<Options>("options");
+                    options.Find<Components.PathTextBox.OpenFilePathTextBox>("customTextFileViewerPathTextBox").CheckPath(folder.WriteText("viewer.sh", string.Empty));
+                    var arguments = options.Find<Components.LabelTextBox.LabelTextBox>("customTextFileViewerArgumentsLabelTextBox");
+                    Ui.WaitFor(() => !arguments.ReadOnly);
+
+                    arguments.Text = "open \"%1\" ro";
+                    typeof(System.Windows.Forms.Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(arguments, new object[] { System.EventArgs.Empty });
+                    Assert.Equal("open \"%1\" ro", Components.Log.Log.CustomTextFileViewerArguments);
+                    main.Close();
+                }
+            });
+        }
+
+        /// <summary>
         /// Switches are read in order and in any case; /uninstall stops the start and the switches
         /// after it; /smalldisplay also turns font scaling off.
         /// </summary>

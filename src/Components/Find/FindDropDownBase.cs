@@ -71,6 +71,10 @@ namespace ElveBex.Components.Find
             Items.Insert(0, text);
             while (Items.Count > MaximumStackLength) Items.RemoveAt(Items.Count - 1);
             Text = text;
+
+            // Removing the entry raised TextChanged with an empty text, and under Mono setting the
+            // text back raises none: the owner is told of the text again.
+            if (index > 0) OnTextChanged(EventArgs.Empty);
         }
 
         /// <summary>

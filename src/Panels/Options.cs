@@ -330,7 +330,7 @@ namespace ElveBex.Panels {
     }
 
     public string CustomTextFileViewerArguments {
-      get => _customTextFileViewerArguments;
+      get => customTextFileViewerArgumentsLabelTextBox.Text;
       set {
         // The value is compared with the last one handed on, not with the text box, so that
         // arguments typed into the box are handed on when it is left.

@@ -277,7 +277,10 @@ namespace ElveBex.Classes.ApplicationSettings
                         continue;
 
                     // Reverses the Regex.Escape applied by WriteToIniFile.
-                    var value = Regex.Unescape(assignment[1].Trim());
+                    var trimmed = assignment[1].Trim();
+                    if ((trimmed.Length - trimmed.TrimEnd('\\').Length) % 2 == 1)
+                        trimmed += " ";
+                    var value = Regex.Unescape(trimmed);
 
                     if (section.Value is string)
                         section.Value = value;

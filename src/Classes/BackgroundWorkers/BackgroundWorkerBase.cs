@@ -240,7 +240,7 @@ namespace ElveBex.Classes.BackgroundWorkers {
                     this.Cancel();
                 }
             }
-            else {
+            else if ((!this.IsBusy || (this.Queue.Count > 1))) {
                 this.Cancel();
             }
         }

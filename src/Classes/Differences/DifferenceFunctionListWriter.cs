@@ -127,7 +127,7 @@ namespace ElveBex.Classes.Differences
             if (CancellationPending) return true;
             foreach (var item in items)
             {
-                differences = true;
+                if (argument.ShowEcuData || !(item is DifferenceFunctionListItemGroup)) differences = true;
                 bool isGroup;
                 if (WriteListRow(listStringWriter, argument, item, lastIsGroup, out isGroup)) return true;
                 if (CancellationPending) return true;

@@ -418,7 +418,7 @@ namespace ElveBex.Classes.Formulas
                         return "?";
                     }
 
-                    return PrintNumber(GetFloat(data)) + " %";
+                    return PrintNumber(GetFloat(data) / 25f) + " %";
 
                 // Scaling Factor 100/156, Add %
                 case "SPERREN_ANZUG_PWM":

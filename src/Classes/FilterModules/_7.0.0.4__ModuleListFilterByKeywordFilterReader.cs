@@ -330,7 +330,7 @@ namespace ElveBex.Classes.FilterModules
         private static string GetOptions(OptionFunctionListItem optionFunctionListItem, ushort parameter, KeywordList optionKeywords)
         {
             var optionParameterListItem = optionFunctionListItem?.ParameterList[parameter];
-            return optionParameterListItem == null
+            return optionParameterListItem?.Options == null
                 ? string.Empty
                 : OptionArray.ToString(optionParameterListItem.Options, optionKeywords);
         }

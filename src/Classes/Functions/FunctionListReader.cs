@@ -358,7 +358,7 @@ namespace ElveBex.Classes.Functions
         {
             var optionParameterListItem = optionFunctionListItem?.ParameterList[parameter];
 
-            if (optionParameterListItem == null)
+            if (optionParameterListItem?.Options == null)
                 return String.Empty;
 
             return OptionArray.ToString(optionParameterListItem.Options, optionKeywords);

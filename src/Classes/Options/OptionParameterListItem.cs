@@ -25,6 +25,13 @@ namespace ElveBex.Classes.Options
         /// </summary>
         public void AddOptions(byte[] options)
         {
+            if (options == null)
+                return;
+            if (_options == null)
+            {
+                _options = options;
+                return;
+            }
             int size = _options.Length;
             Array.Resize(ref this._options, size + options.Length + 1);
             this._options[size] = 0x2C;

@@ -164,7 +164,19 @@ namespace ElveBex.Classes.TraceFunctions
       // Flushes the last open line, because the loop above flushes only when the address changes.
       if (lineMaskLow > 0 || lineMaskHigh > 0)
       {
-        nettodataList.Add(lineAddress, lineDataLow, lineDataHigh, lineMaskLow, lineMaskHigh);
+        NettodataListAddress nettodata = nettodataList[lineAddress];
+
+        if (nettodata != null)
+        {
+          nettodata.DataLow += lineDataLow;
+          nettodata.DataHigh += lineDataHigh;
+          nettodata.MaskLow += lineMaskLow;
+          nettodata.MaskHigh += lineMaskHigh;
+        }
+        else
+        {
+          nettodataList.Add(lineAddress, lineDataLow, lineDataHigh, lineMaskLow, lineMaskHigh);
+        }
       }
 
       uint dataBlockAddress = 0;

@@ -42,7 +42,9 @@ namespace ElveBex.Classes.UpdateChecker
                 if (version != null)
                     ((UpdateCheckerResult)result).Version = version;
 
-                ((UpdateCheckerResult)result).TranslationLastModified = GetDateTime(text);
+                var date = GetDateTime(text);
+                if (date != DateTime.MinValue)
+                    ((UpdateCheckerResult)result).TranslationLastModified = date;
             }
 
             return false;

@@ -175,7 +175,7 @@ namespace ElveBex.Components.AutoCompleteListDropDown
                 // A run of the same character, such as "bbb", cycles to the next item starting
                 // with that letter by skipping the current one. Mixed text gives '\0' here, so
                 // only the prefix test above can match.
-                if (SelectedIndex != currentIndex && currentItem.StartsWith(autoComplete.SeriesCharacter.ToString(), StringComparison.CurrentCultureIgnoreCase))
+                if (autoComplete.SeriesCharacter != '\0' && SelectedIndex != currentIndex && currentItem.StartsWith(autoComplete.SeriesCharacter.ToString(), StringComparison.CurrentCultureIgnoreCase))
                 {
                     SelectedIndex = currentIndex;
                     break;

@@ -17,6 +17,7 @@ namespace ElveBex.Components.CustomTextBox
         #region DLL Imports
 
         private const string VSCLASS_TREEVIEW = "TREEVIEW";
+        private const string VSCLASS_EDIT = "EDIT";
 
         private const int S_OK = 0x00000000;
         private const int EP_EDITTEXT = 1;
@@ -206,7 +207,7 @@ namespace ElveBex.Components.CustomTextBox
             }
 
             var hDC = GetWindowDC(Handle);
-            var hTheme = OpenThemeData(Handle, VSCLASS_TREEVIEW);
+            var hTheme = OpenThemeData(Handle, VSCLASS_EDIT);
 
             if (GetThemeBackgroundContentRect(hTheme, hDC, EP_EDITTEXT, ETS_NORMAL, ref rect, out clientRect) == S_OK)
             {
@@ -283,7 +284,7 @@ namespace ElveBex.Components.CustomTextBox
             // does not paint over the text.
             ExcludeClipRect(hDC, innerRect.Left, innerRect.Top, innerRect.Right, innerRect.Bottom);
 
-            var hTheme = OpenThemeData(Handle, VSCLASS_TREEVIEW);
+            var hTheme = OpenThemeData(Handle, VSCLASS_EDIT);
 
             // For partly transparent parts, the parent's background is painted first so the
             // corners blend with the parent.

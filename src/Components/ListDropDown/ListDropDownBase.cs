@@ -135,7 +135,7 @@ namespace ElveBex.Components.ListDropDown
         /// Indicates whether the control is enabled.
         /// </summary>
         [Category("Behavior")]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Browsable(true)]
         [Description("Indicates whether the control is enabled.")]
         public bool Enabled

@@ -401,7 +401,7 @@ namespace ElveBex.Forms
 
         protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Visible = false;
 
             base.OnFormClosing(e);

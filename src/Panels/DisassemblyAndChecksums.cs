@@ -298,6 +298,7 @@ namespace ElveBex.Panels
                 // decides what happens next.
                 if (datenPathTextBox.IsChangedPath || LastDisassembledDatenFilePath == null || _lastNoChassisConfigurationFileFoundDialogResult == DialogResult.None)
                 {
+                    _lastNoChassisConfigurationFileFoundDialogResult = DialogResult.None;
                     // get DATEN file folder path
                     string chassisPath = Path.GetDirectoryName(datenPathTextBox.Path);
                     // read chassis configuration file
@@ -443,9 +444,9 @@ namespace ElveBex.Panels
 
         private void DatenDatenFileReaderComponent_BackgroundWorkerPostCompleted(object sender, BackgroundWorkerCompletedEventArgs e)
         {
-            // Files without FSW, PSW or ASW data need no keyword lists, so they are saved as soon
+            // Files without FSW, PSW, ASW, ZST or AT data need no lists, so they are saved as soon
             // as the file has been read.
-            if (datenDatenFileReaderComponent.IsSetFile && !datenDatenFileReaderComponent.File.Fsw && !datenDatenFileReaderComponent.File.Psw && !datenDatenFileReaderComponent.File.Asw)
+            if (datenDatenFileReaderComponent.IsSetFile && !datenDatenFileReaderComponent.File.Fsw && !datenDatenFileReaderComponent.File.Psw && !datenDatenFileReaderComponent.File.Asw && !datenDatenFileReaderComponent.File.Zst && !datenDatenFileReaderComponent.File.At)
             {
                 // show save file path dialog or repeat saving
                 if (datenPathTextBox.IsChangedPath || LastDisassembledDatenFilePath == null)

@@ -383,6 +383,10 @@ namespace ElveBex.Panels {
       }
     }
 
+    private void CheckForNewerVersionCheckBox_CheckedChanged(object sender, EventArgs e) {
+      OnSettingUpdated(nameof(CheckForNewerVersion), checkForNewerVersionCheckBox.Checked);
+    }
+
     /// <summary>
     /// This method is public so the warning can also be raised for a value loaded at startup.
     /// Loading that value through the property setter does not raise CheckedChanged when the box is
@@ -484,6 +488,7 @@ namespace ElveBex.Panels {
       checkForNewerVersionCheckBox.TabIndex = 5;
       checkForNewerVersionCheckBox.Text = "Check for newer version at startup *";
       checkForNewerVersionCheckBox.UseVisualStyleBackColor = true;
+      checkForNewerVersionCheckBox.CheckedChanged += CheckForNewerVersionCheckBox_CheckedChanged;
       //
       // infoCommandLineOptionsLabel
       //

@@ -30,15 +30,9 @@ namespace ElveBex.Tests
         {
             using (var folder = new TestFolder())
             {
-                const string keywords = "SIGNATURE : 01020304050607 08\n---------------\n0001 - SWT_EINTRAG - W,S - ID,NAME\n---------------\n";
                 if (chassisConfiguration)
-                {
-                    folder.WriteDaten(@"DATEN\CH\CH_CONF.BAP", "SIGNATURE : 01020304050607 08\n---------------\n0001 - SWTINDEX - S - INDEX\n---------------\nSWTINDEX : \"1\"\n");
-                    folder.WriteDaten(@"DATEN\CH\SWTASW01.DAT", keywords);
-                    folder.WriteDaten(@"DATEN\CH\SWTFSW01.DAT", keywords + "SWT_EINTRAG : 0001 \"LICHT_AUTO\"\n");
-                    folder.WriteDaten(@"DATEN\CH\SWTPSW01.DAT", keywords + "SWT_EINTRAG : 0002 \"aktiv\"\n");
-                }
-                var daten = folder.WriteDaten(@"DATEN\CH\X.C01", "SIGNATURE : 01020304050607 08\n---------------\n0010 - FSW_PSW - W,W - FSW,PSW\n---------------\nFSW_PSW : 0001 0002\n");
+                    WriteChassisConfiguration(folder);
+                var daten = folder.WriteDaten(@"DATEN\CH\X.C01", FswPswDaten);
                 var text = folder.File(@"TEXT\X.C01.txt");
 
                 WithPanel((panel, logged) =>
@@ -51,6 +45,58 @@ namespace ElveBex.Tests
 
                 Assert.Contains(line + Environment.NewLine, File.ReadAllText(text));
             }
+        }
+
+        /// <summary>
+        /// A repeat (F5) reads the chassis configuration again, also after an earlier file went on
+        /// without one (OK), so the text names the keywords.
+        /// </summary>
+        [Fact]
+        public void RepeatNamesTheKeywordsAfterAnEarlierFileWentWithoutConfiguration()
+        {
+            using (var folder = new TestFolder())
+            {
+                WriteChassisConfiguration(folder);
+                var without = folder.WriteDaten(@"DATEN\NONE\A.C01", FswPswDaten);
+                var with = folder.WriteDaten(@"DATEN\CH\X.C01", FswPswDaten);
+                var text = folder.File(@"TEXT\X.C01.txt");
+
+                Ui.Run(() =>
+                {
+                    var main = MainWindow.Start("/reset");
+                    var panel = main.Find<DisassemblyAndChecksums>("disassemblyAndChecksums");
+                    var datenPath = panel.Find<OpenFilePathTextBox>("datenPathTextBox");
+                    Func<int> written = () => main.Log().Count(line => line.StartsWith("Successfully written disassembled DATEN file"));
+                    panel.TextExportFolderPath = Path.GetDirectoryName(text);
+                    panel.RepeatWithoutConfirmation = true;
+                    Ui.AnswerDialogs(true, true, true);
+
+                    datenPath.CheckPath(without);
+                    Ui.WaitFor(() => written() == 1);
+                    datenPath.CheckPath(with);
+                    Ui.WaitFor(() => written() == 2);
+                    datenPath.LoadPath(with);
+                    Ui.WaitFor(() => written() == 3);
+                    main.Close();
+                });
+
+                Assert.Contains("FSW_PSW : 0001 0002 // LICHT_AUTO aktiv" + Environment.NewLine, File.ReadAllText(text));
+            }
+        }
+
+        private const string FswPswDaten = "SIGNATURE : 01020304050607 08\n---------------\n0010 - FSW_PSW - W,W - FSW,PSW\n---------------\nFSW_PSW : 0001 0002\n";
+
+        /// <summary>
+        /// The chassis configuration of DATEN\CH beside its files, with the keyword lists that name
+        /// FSW 0001 and PSW 0002.
+        /// </summary>
+        private static void WriteChassisConfiguration(TestFolder folder)
+        {
+            const string keywords = "SIGNATURE : 01020304050607 08\n---------------\n0001 - SWT_EINTRAG - W,S - ID,NAME\n---------------\n";
+            folder.WriteDaten(@"DATEN\CH\CH_CONF.BAP", "SIGNATURE : 01020304050607 08\n---------------\n0001 - SWTINDEX - S - INDEX\n---------------\nSWTINDEX : \"1\"\n");
+            folder.WriteDaten(@"DATEN\CH\SWTASW01.DAT", keywords);
+            folder.WriteDaten(@"DATEN\CH\SWTFSW01.DAT", keywords + "SWT_EINTRAG : 0001 \"LICHT_AUTO\"\n");
+            folder.WriteDaten(@"DATEN\CH\SWTPSW01.DAT", keywords + "SWT_EINTRAG : 0002 \"aktiv\"\n");
         }
 
         /// <summary>

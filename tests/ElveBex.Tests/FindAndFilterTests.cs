@@ -23,8 +23,8 @@ namespace ElveBex.Tests
         /// <summary>
         /// Ctrl+F opens the find dialog beside the main window: Find Next selects the next match, F3
         /// on a search that finds nothing tells so, Ctrl+F3 hides the functions that do not match
-        /// and Esc closes the dialog and shows them again. The dialog closes with the main window, and its
-        /// entries come back at the next start.
+        /// and Esc closes the dialog and shows them again. The dialog lets the main window close and
+        /// closes with it, and its entries come back at the next start.
         /// </summary>
         [Fact]
         public void FindInTheTraceTree()
@@ -55,6 +55,10 @@ namespace ElveBex.Tests
                 Assert.Equal(3, Shown(tree).Length);
 
                 panel.ShortcutKey(tree, new KeyEventArgs(Keys.Control | Keys.F));
+                // Windows asks an owned form first when its owner closes (Mono does not).
+                var ownerClosing = new FormClosingEventArgs(CloseReason.FormOwnerClosing, false);
+                typeof(Form).GetMethod("OnFormClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(find, new object[] { ownerClosing });
+                Assert.False(ownerClosing.Cancel);
                 main.Close();
                 Assert.True(find.IsDisposed);
 

@@ -25,13 +25,14 @@ namespace ElveBex.Tests
         [InlineData("PARZUWEISUNG_FSW : {} 00000010 0001 0009 {} (01) {} {}\n", "Unknown function keyword")]
         [InlineData("PARZUWEISUNG_FSW : {} 00000010 0001 0001 {} (01) {} {}\nPARZUWEISUNG_PSW1 : 0009 (01)\n", "Unknown parameter keyword")]
         [InlineData("PARZUWEISUNG_FSW : {} 00000010 0001 0001 {} (01) {} {}\nPARZUWEISUNG_PSW2 : (01)\n", "Invalid syntax")]
-        public void ModuleIsReadWithItsKeywordsOrRefused(string moduleRecords, string expected)
+        [InlineData(DataFolder.ModuleRecords, "LICHT_AUTO  -  AUTOMATIC LIGHT aktiv=01 nicht_aktiv=00", "FSW_PSW : 0001 0001\nFSW_PSW : 0001 0001\n")]
+        public void ModuleIsReadWithItsKeywordsOrRefused(string moduleRecords, string expected, string optionRecords = DataFolder.OptionRecords)
         {
             Ui.Run(() =>
             {
                 using (var folder = new TestFolder())
                 {
-                    var daten = DataFolder.Write(folder, moduleRecords);
+                    var daten = DataFolder.Write(folder, moduleRecords, optionRecords);
                     var outcome = Outcome(() => string.Join(" ", ReadModule(daten).OfType<FunctionListItemFunction>().Select(function =>
                         function.Text + string.Concat(function.Nodes.Cast<ParameterListItem>().Select(parameter => " " + parameter.Keyword + "=" + Hex(parameter.Data) + (string.IsNullOrEmpty(parameter.Options) ? "" : "/" + parameter.Options))))));
 
@@ -86,6 +87,15 @@ namespace ElveBex.Tests
                     Assert.Matches(@"Differences +: " + Regex.Escape(differences) + "\r?\n", File.ReadAllText(path));
                 }
             });
+        }
+
+        /// <summary>
+        /// A parameter's value is its data on its keyword's scale, here 1/25 %.
+        /// </summary>
+        [Fact]
+        public void ValueIsShownOnTheKeywordsScale()
+        {
+            Assert.Equal("5 %", Classes.Formulas.Formulas.ToString(DataFolder.Chassis, DataFolder.Module, DataFolder.CodingIndex, "PWM_INIT", new byte[] { 0xFF }, new byte[] { 125 }));
         }
 
         private static FunctionList ReadModule(string daten)

@@ -99,7 +99,7 @@ namespace ElveBex.Tests
 
         /// <summary>
         /// /portable keeps the settings in an ini file beside the program; its values, escaped
-        /// there, come back with their types, and /reset empties it.
+        /// there, come back with their types (a text ending in a space too), and /reset empties it.
         /// </summary>
         [Fact]
         public void PortableSettingsRoundTrip()
@@ -117,6 +117,7 @@ namespace ElveBex.Tests
             settings.SetValue(Constants.MostRecentlyUsed, 7);
             settings.SetValue(Constants.RememberLastChassis, false);
             settings.SetValue(Constants.NumeralSystem, "Binary");
+            settings.SetValue(Constants.CustomTextFileViewerArguments, "\"%1\" ");
             settings.Save();
 
             settings = NewSettings();
@@ -125,6 +126,7 @@ namespace ElveBex.Tests
             Assert.Equal(7, settings.GetValueInteger(Constants.MostRecentlyUsed));
             Assert.False(settings.GetValueBoolean(Constants.RememberLastChassis));
             Assert.Equal((int)NumeralSystems.Binary, settings.GetValueEnum(Constants.NumeralSystem, typeof(NumeralSystems)));
+            Assert.Equal("\"%1\" ", settings.GetValueString(Constants.CustomTextFileViewerArguments));
             Assert.ThrowsAny<System.Exception>(() => settings.GetValueBoolean(Constants.MostRecentlyUsed));
 
             ResetOrUninstall.Check(new[] { "/reset" });
@@ -138,6 +140,7 @@ namespace ElveBex.Tests
             settings.AddValue(Constants.MostRecentlyUsed, Constants.DefaultMostRecentlyUsed, true);
             settings.AddValue(Constants.RememberLastChassis, Constants.DefaultRememberLastChassis, true);
             settings.AddValue(Constants.NumeralSystem, Constants.DefaultNumeralSystem, true);
+            settings.AddValue(Constants.CustomTextFileViewerArguments, Constants.DefaultCustomTextFileViewerArguments, true);
             return settings;
         }
     }

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using ElveBex.Classes;
+using ElveBex.Forms;
 using ElveBex.Tests.Helpers;
 using Xunit;
 
@@ -17,22 +19,27 @@ namespace ElveBex.Tests
     {
         private const string Newer = "A newer version of ElveBex is available";
         private const string Failed = "An error occurred while reading \"http://updates.example/";
+        private const string NewerTranslations = "An updated translations file is available (2099-12-31)";
 
         /// <summary>
-        /// A newer version is told, an older one not, a failed request is logged; the check's time
-        /// and result are kept, so the next start tells the same without asking again.
+        /// A newer version or translations file is told, an older one not, a failed request is
+        /// logged; the check's time and result are kept, so the next start tells the same without
+        /// asking again.
         /// </summary>
         [Theory]
-        [InlineData("9.9.9.9", Newer)]
-        [InlineData("0.0.0.1", null)]
+        [InlineData("9.9.9.9\n20200101\n", Newer)]
+        [InlineData("0.0.0.1\n20200101\n", null)]
         [InlineData(null, Failed)]
-        public void NewerVersionIsToldAtStart(string servedVersion, string told)
+        [InlineData("20991231\n0.0.0.1\n", NewerTranslations)]
+        public void NewerVersionIsToldAtStart(string served, string told)
         {
             using (var folder = new TestFolder())
             {
-                folder.WriteText("elvebex/elvebex-version.txt", servedVersion + "\n20200101\n");
+                folder.WriteText("elvebex/elvebex-version.txt", served);
+                var translations = Path.Combine(Path.GetDirectoryName(typeof(Main).Assembly.Location), Constants.TranslationFile);
+                File.WriteAllText(translations, "LASTMODIFIED;20200101\r\n");
                 var port = FreePort();
-                var server = servedVersion == null ? null : StartServer(folder.Path, port);
+                var server = served == null ? null : StartServer(folder.Path, port);
                 var proxy = Environment.GetEnvironmentVariable("http_proxy");
                 try
                 {
@@ -56,6 +63,7 @@ namespace ElveBex.Tests
                 }
                 finally
                 {
+                    File.Delete(translations);
                     Environment.SetEnvironmentVariable("http_proxy", proxy);
                     WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
                     if (server != null && !server.HasExited)

@@ -33,17 +33,22 @@ namespace ElveBex.Tests.Helpers
         public const string NettodataTrace = "M 00000010,0001,01,01\nB 00000011,0002,12,34\n";
 
         /// <summary>
-        /// Writes the folder, the module with the given records, and returns the DATEN path
-        /// (ending in a separator).
+        /// The option list: OPTION_LICHT sets LICHT_AUTO to aktiv.
         /// </summary>
-        public static string Write(TestFolder folder, string moduleRecords = ModuleRecords)
+        public const string OptionRecords = "AUFTRAGSAUSDRUCK : S0001\nFSW_PSW : 0001 0001\n";
+
+        /// <summary>
+        /// Writes the folder, the module and the option list with the given records, and returns
+        /// the DATEN path (ending in a separator).
+        /// </summary>
+        public static string Write(TestFolder folder, string moduleRecords = ModuleRecords, string optionRecords = OptionRecords)
         {
             var chassis = "DATEN/" + Chassis + "/";
             folder.WriteDaten(chassis + Chassis + "_CONF.BAP", Daten("0010 - SWTINDEX - S - INDEX\n0011 - CVT - S - NAME\n", "SWTINDEX : \"1\"\nCVT : \"CH.CVT\"\n"));
             folder.WriteDaten(chassis + "SWTFSW01.DAT", Keywords("0001 \"LICHT_AUTO\"", "0002 \"HUPE_TON\""));
             folder.WriteDaten(chassis + "SWTPSW01.DAT", Keywords("0001 \"aktiv\"", "0002 \"nicht_aktiv\"", "0003 \"wert_01\""));
             folder.WriteDaten(chassis + "SWTASW01.DAT", Keywords("0001 \"OPTION_LICHT\""));
-            folder.WriteDaten(chassis + "CH.CVT", Daten("0010 - AUFTRAGSAUSDRUCK - A - AUSDRUCK\n0011 - FSW_PSW - W,W - FSW,PSW\n", "AUFTRAGSAUSDRUCK : S0001\nFSW_PSW : 0001 0001\n"));
+            folder.WriteDaten(chassis + "CH.CVT", Daten("0010 - AUFTRAGSAUSDRUCK - A - AUSDRUCK\n0011 - FSW_PSW - W,W - FSW,PSW\n", optionRecords));
             folder.WriteDaten(chassis + Module + ".C" + CodingIndex.ToString("X2"), Daten(
                 "0010 - SPEICHERORG - S,S - STRUKTUR,TYP\n" +
                 "0011 - CODIERDATENBLOCK - L,L,W,S - BLOCK,ADRESSE,LAENGE,NAME\n" +

@@ -81,7 +81,7 @@ namespace ElveBex.Tests
 
         /// <summary>
         /// A picked module shows its functions in the tree, translated and with order options; the
-        /// details panel shows the selected parameter.
+        /// details panel shows the selected parameter, its valid data not as invalid.
         /// </summary>
         [Fact]
         public void PickedModuleShowsItsFunctionsWithTranslationsAndOrderOptions()
@@ -98,6 +98,7 @@ namespace ElveBex.Tests
 
                     Assert.Equal("LICHT_AUTO  -  AUTOMATIC LIGHT", function.Text);
                     Assert.Equal(new[] { "aktiv", "OPTION_LICHT", "01" }, new[] { "parameterTextBox", "optionsTextBox", "dataTextBox" }.Select(name => panel.Find<TraceDetailsTextBox>(name).Text));
+                    Assert.NotEqual(Constants.FunctionParameterInvalid, panel.Find<TraceDetailsTextBox>("dataTextBox").ForeColor);
                     return main;
                 });
             }

@@ -584,7 +584,7 @@ namespace ElveBex.Components.TraceEditor
                     parameterTextBox.ForeColor = !((ParameterListItemParameter)node).IsDuplicate ? SystemColors.ControlText : Constants.FunctionParameterInvalid;
                     parameterTextBox.Text = node.Text;
                     DataTextBox_ReadOnly(true);
-                    dataTextBox.ForeColor = GetNumeralSystemForeColor(((ParameterListItemParameter)node).IsValidData);
+                    dataTextBox.ForeColor = GetNumeralSystemForeColor(!((ParameterListItemParameter)node).IsValidData);
                     dataTextBox.Text = Data.ToString(node.Data, NumeralSystem);
                 }
                 else

@@ -151,7 +151,7 @@ namespace ElveBex.Classes.Functions
                                 // The flag is set true when the data length differs from the
                                 // function length. The same mismatch is what
                                 // CountErroneousParameters counts.
-                                parameterItem.SetIsValidData(parameterItem.Data.Length != functionItem.Length);
+                                parameterItem.SetIsErroneous(parameterItem.Data.Length != functionItem.Length);
                                 // Duplicate status is recomputed after the parameter is added,
                                 // because IsUnique skips the last node.
                                 parameterItem.SetDuplicate(!FunctionListReader.IsUnique(parameterItem.Keyword, parameterItem.Data, functionItem));
@@ -175,7 +175,7 @@ namespace ElveBex.Classes.Functions
                                     actual.Values.CopyTo(data, parameter.Data.Length);
                                     parameter.Data = data;
                                     parameter.SetToolTipText(optionKeywords != null);
-                                    parameter.SetIsValidData(parameter.Data.Length != functionItem.Length);
+                                    parameter.SetIsErroneous(parameter.Data.Length != functionItem.Length);
                                     parameter.SetDuplicate(!FunctionListReader.IsUnique(parameter.Keyword, parameter.Data, functionItem));
                                 }
                                 else

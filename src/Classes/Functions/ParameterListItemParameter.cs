@@ -23,7 +23,7 @@ namespace ElveBex.Classes.Functions {
 
         public bool IsDuplicate { get; private set; }
 
-        public bool IsValidData { get; private set; }
+        public bool IsErroneous { get; private set; }
 
         /// <summary>
         /// The fore colour is refreshed only when the flag actually changes, which avoids needless
@@ -40,9 +40,9 @@ namespace ElveBex.Classes.Functions {
         /// Same pattern as SetDuplicate: the stored flag changes, and the colour is redrawn, only
         /// on a real change.
         /// </summary>
-        public void SetIsValidData(bool erroneous) {
-            if (IsValidData != erroneous) {
-                IsValidData = erroneous;
+        public void SetIsErroneous(bool erroneous) {
+            if (IsErroneous != erroneous) {
+                IsErroneous = erroneous;
                 UpdateForeColor();
             }
         }
@@ -53,7 +53,7 @@ namespace ElveBex.Classes.Functions {
         /// </summary>
         public override bool IsValid {
             get {
-                return !IsValidData && !IsDuplicate;
+                return !IsErroneous && !IsDuplicate;
             }
         }
 

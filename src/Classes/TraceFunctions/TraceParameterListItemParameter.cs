@@ -16,16 +16,16 @@ namespace ElveBex.Classes.TraceFunctions
         public TraceParameterListItemParameter(bool isChecked, ParameterListItemParameter parameterListItemParameter) : base(isChecked, parameterListItemParameter.Identifier, parameterListItemParameter.Keyword, parameterListItemParameter.Translation, parameterListItemParameter.Data, parameterListItemParameter.Value, parameterListItemParameter.Options)
         {
             IsDuplicate = parameterListItemParameter.IsDuplicate;
-            // IsErroneous takes the definition's IsValidData as it stands, so IsValid below
+            // IsErroneous takes the definition's IsErroneous as it stands, so IsValid below
             // depends on that value.
-            IsErroneous = parameterListItemParameter.IsValidData;
+            IsErroneous = parameterListItemParameter.IsErroneous;
             ToolTipText = parameterListItemParameter.ToolTipText;
         }
 
         public TraceParameterListItemParameter(ParameterListItemParameter parameterListItemParameter) : base(false, parameterListItemParameter.Identifier, parameterListItemParameter.Keyword, parameterListItemParameter.Translation, parameterListItemParameter.Data, parameterListItemParameter.Value, parameterListItemParameter.Options)
         {
             IsDuplicate = parameterListItemParameter.IsDuplicate;
-            IsErroneous = parameterListItemParameter.IsValidData;
+            IsErroneous = parameterListItemParameter.IsErroneous;
             ToolTipText = parameterListItemParameter.ToolTipText;
         }
 

@@ -573,8 +573,8 @@ namespace ElveBex.Components.TraceEditor
                     parameterTextBox.ForeColor = !((TraceParameterListItemParameter)node).IsDuplicate ? SystemColors.ControlText : Constants.FunctionParameterInvalid;
                     parameterTextBox.Text = node.Text;
                     DataTextBox_ReadOnly(true);
-                    // For this type, data color depends on IsErroneous, while the other parameter
-                    // types use IsValidData or IsValid.
+                    // For this type, as for ParameterListItemParameter, data color depends on
+                    // IsErroneous, while the other parameter types use IsValidData.
                     dataTextBox.ForeColor = GetNumeralSystemForeColor(!((TraceParameterListItemParameter)node).IsErroneous);
                     dataTextBox.Text = Data.ToString(node.Data, NumeralSystem);
                 }
@@ -584,7 +584,7 @@ namespace ElveBex.Components.TraceEditor
                     parameterTextBox.ForeColor = !((ParameterListItemParameter)node).IsDuplicate ? SystemColors.ControlText : Constants.FunctionParameterInvalid;
                     parameterTextBox.Text = node.Text;
                     DataTextBox_ReadOnly(true);
-                    dataTextBox.ForeColor = GetNumeralSystemForeColor(!((ParameterListItemParameter)node).IsValidData);
+                    dataTextBox.ForeColor = GetNumeralSystemForeColor(!((ParameterListItemParameter)node).IsErroneous);
                     dataTextBox.Text = Data.ToString(node.Data, NumeralSystem);
                 }
                 else
